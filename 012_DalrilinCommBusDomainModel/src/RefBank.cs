@@ -1,0 +1,19 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using Dalrilin.CommBus.DomainModel;
+
+namespace Dalrilin.CommBus.DomainModel
+{
+    [Table("REF_BANK")]
+    public class RefBank : Dalrilin.DomainModel.BaseEntity
+    {
+        /// <summary>
+        /// Required and StringLength(10) make Entity Framework validation reject a null or empty
+        /// bank code, or one over ten characters, on save.
+        /// </summary>
+        [Required]
+        [Column("BANK_CODE")]
+        [StringLength(10)]
+        public string BankCode { get; set; }
+    }
+}

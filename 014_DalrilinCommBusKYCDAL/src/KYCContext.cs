@@ -1,0 +1,95 @@
+using Microsoft.Practices.Unity;
+using Dalrilin.CommBus.KYC.DomainModel;
+using Dalrilin.DAL;
+using Dalrilin.DomainModel;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Data.Entity.Migrations;
+
+namespace Dalrilin.CommBus.KYC.DAL
+{
+    /// <summary>
+    /// Database Context class for KYC database.
+    /// Inherits ContextBase.
+    /// </summary>
+    public class KYCContext
+        : ContextBase
+    {
+        #region constructors
+        /// <summary>
+        /// Every construction sets the initializer again; the database is migrated on the first use
+        /// of a context in the process.
+        /// </summary>
+        public KYCContext()
+            : base("KYCConnString")
+        {
+            // Migrations are automatic, so model changes alter the schema without a migration
+            // class.
+            System.Data.Entity.Database.SetInitializer<KYCContext>(new MigrateDatabaseToLatestVersion<KYCContext, KYCMigrateConfig>());
+        }
+        #endregion constructors
+
+        #region properties
+        /// <summary>
+        /// Customer
+        /// </summary>
+        public DbSet<Cust> Custs { get; set; }
+        /// <summary>
+        /// Customer Employment Data
+        /// </summary>
+        public DbSet<CustEmp> CustEmps { get; set; }
+        /// <summary>
+        /// Customer Bank Account Data
+        /// </summary>
+        public DbSet<CustBankAcc> CustBankAccs { get; set; }
+        /// <summary>
+        /// Customer Financial Data
+        /// </summary>
+        public DbSet<CustFinData> CustFinDatas { get; set; }
+        /// <summary>
+        /// RefCustLevel Data
+        /// </summary>
+        public DbSet<RefCustLevel> RefCustLevel { get; set; }
+        /// <summary>
+        /// Customer Agent Data
+        /// </summary>
+        public DbSet<CustAgent> CustAgents { get; set; }
+        /// <summary>
+        /// Customer Agent Employee Data
+        /// </summary>
+        public DbSet<CustAgentEmployee> CustAgentEmps { get; set; }
+        /// <summary>
+        /// Customer Agent Bank Account Data
+        /// </summary>
+        public DbSet<CustAgentBankAcc> CustAgentBankAccs { get; set; }
+        /// <summary>
+        /// Customer View Log Data
+        /// </summary>
+        public DbSet<CustViewLog> CustViewLogs { get; set; }
+        /// <summary>
+        /// Customer Activity Log Data
+        /// </summary>
+        public DbSet<LogActivityUsers> LogActivityUserses { get; set; }
+        /// <summary>
+        /// These two sets exist only on this context, so their repositories need a KYCContext and
+        /// not KYCContextMulti.
+        /// </summary>
+        public DbSet<CustDTTOT> CustDTTOT { get; set; }
+        public DbSet<CustLog> CustLog { get; set; }
+        #endregion properties
+
+        #region methods
+        /// <summary>
+        /// Don't pluralize table names in DB.
+        /// Remove code-first name consvention.
+        /// </summary>
+        /// <param name="modelBuilder"></param>
+        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        {
+            // Table names stay singular, so CustDTTOT maps to a table of the same name.
+            modelBuilder.Conventions.Remove<System.Data.Entity.ModelConfiguration.Conventions.PluralizingTableNameConvention>();
+        }
+
+        #endregion methods
+    }
+}

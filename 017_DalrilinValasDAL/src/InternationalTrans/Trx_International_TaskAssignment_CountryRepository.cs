@@ -1,0 +1,38 @@
+using Dalrilin.DAL;
+using Dalrilin.DAL.Repositories;
+using Dalrilin.Valas.DAL.DBContext;
+using Dalrilin.Valas.DAL.Interface.InternationalTrans;
+using Dalrilin.Valas.DomainModel.InternationalTrans;
+using Microsoft.Practices.Unity;
+using System.Data.SqlClient;
+using System.Data.Entity;
+using Dalrilin.CommBus.ACCMT.DomainModel.RequestResponse;
+using System.Net.Http.Headers;
+using Dalrilin.CommBus.ACCMT.DomainModel.RestfullAPI.Request;
+using Dalrilin.CommBus.ACCMT.DomainModel.RestfullAPI.Response;
+using Dalrilin.Valas.DAL.Common;
+using Newtonsoft.Json;
+using Dalrilin.Valas.DomainModel.LookupMenu;
+using Newtonsoft.Json.Linq;
+using Dalrilin.DAL.Exceptions;
+using Dalrilin.CommBus.ACCMT.DomainModel;
+using System.Data.OleDb;
+
+namespace Dalrilin.Valas.DAL.InternationalTrans
+{
+    /// <summary>
+    /// Store for country task-assignment records. It adds no queries of its own; only the inherited
+    /// BaseRepository operations apply.
+    /// </summary>
+    public class Trx_International_TaskAssignment_CountryRepository : BaseRepository<Trx_International_TaskAssignment_Countries>, ITrx_International_TaskAssignment_CountriesRepository
+    {
+        private ValasContext context;
+
+        public Trx_International_TaskAssignment_CountryRepository([Dependency("ValasContext")] IDbContext dbContext)
+            : base(dbContext)
+        {
+            // The cast throws unless the named Unity registration resolves to a ValasContext.
+            context = (ValasContext)dbContext;
+        }
+    }
+}

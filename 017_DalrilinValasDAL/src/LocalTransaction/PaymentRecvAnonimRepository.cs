@@ -1,0 +1,23 @@
+using Dalrilin.DAL;
+using Microsoft.Practices.Unity;
+using Dalrilin.DAL.Repositories;
+using Dalrilin.Valas.DAL.Interface.LocalTransaction;
+using Dalrilin.Valas.DAL.DBContext;
+using Dalrilin.Valas.DomainModel.LocalTransaction;
+
+namespace Dalrilin.Valas.DAL.LocalTransaction
+{
+    /// <summary>
+    /// Adds no queries of its own. Storage for anonymous receipts comes entirely from
+    /// BaseRepository.
+    /// </summary>
+    public class PaymentRecvAnonimRepository : BaseRepository<TrxPaymentReceiveAnonim>, IPaymentRecvAnonimRepository
+    {
+        ValasContext context;
+        public PaymentRecvAnonimRepository([Dependency("ValasContext")] IDbContext dbContext) : base(dbContext) 
+        {
+            // The cast fails if the injected context is not a ValasContext.
+            context = (ValasContext)dbContext;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Dalrilin.Valas.DomainModel.InternationalTrans;
+using Dalrilin.DAL.Interface.Repositories;
+using System.Linq.Expressions;
+using Dalrilin.Valas.InterfaceServices.AccountRule.ModelView;
+using Dalrilin.Valas.DomainModel.StrategyView;
+
+namespace Dalrilin.Valas.DAL.Interface.InternationalTrans
+{
+    /// <summary>
+    /// Empty internal class with no members, so it adds no repository operations and nothing
+    /// outside this assembly can see it.
+    /// </summary>
+    class ITrx_International_TaskAssignment_DRepository
+    {
+    }
+}

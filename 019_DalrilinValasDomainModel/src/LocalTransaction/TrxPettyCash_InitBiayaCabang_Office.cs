@@ -1,0 +1,19 @@
+using Dalrilin.DomainModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace Dalrilin.Valas.DomainModel.LocalTransaction
+{
+    /// <summary>
+    /// Initial branch cost amount per CIF and office.
+    /// </summary>
+    public class TrxPettyCash_InitBiayaCabang_Office : BaseEntity
+    {
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
+        public long Id { get; set; }
+        [StringLength(25)]
+        public string CIF_Number { get; set; }
+        public string OfficeCode { get; set; }
+        public decimal Amount { get; set; }
+    }
+}
