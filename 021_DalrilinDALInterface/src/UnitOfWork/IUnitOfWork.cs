@@ -1,0 +1,9 @@
+namespace Dalrilin.DAL.Interface.UnitOfWork
+{
+    public interface IUnitOfWork
+    {
+        void Commit();
+
+        void Rollback();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dalrilin.DAL.Interface.UnitOfWork
+{
+    public interface IUnitOfWorkFactory
+    {
+        IUnitOfWork Create();
+    }
+}

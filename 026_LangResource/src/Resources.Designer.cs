@@ -1,0 +1,57 @@
+using System.Resources;
+
+namespace LangResource
+{
+    /// <summary>
+    /// Accessor of Resources.resx: the user messages the services format, one property a key.
+    /// </summary>
+    public class Resources
+    {
+        private static ResourceManager resourceMan;
+
+        public static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (resourceMan == null)
+                    resourceMan = new ResourceManager("LangResource.Resources", typeof(Resources).Assembly);
+                return resourceMan;
+            }
+        }
+
+        public static string CustCreateModel_DuplicateId
+        {
+            get { return ResourceManager.GetString("CustCreateModel_DuplicateId"); }
+        }
+
+        public static string CustEmpCreateModel_Assigned
+        {
+            get { return ResourceManager.GetString("CustEmpCreateModel_Assigned"); }
+        }
+
+        public static string RefCityCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("RefCityCreateModel_DuplicateCode"); }
+        }
+
+        public static string RefCountryCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("RefCountryCreateModel_DuplicateCode"); }
+        }
+
+        public static string RefCurrCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("RefCurrCreateModel_DuplicateCode"); }
+        }
+
+        public static string RefCustLevelCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("RefCustLevelCreateModel_DuplicateCode"); }
+        }
+
+        public static string RefIdTypeCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("RefIdTypeCreateModel_DuplicateCode"); }
+        }
+    }
+}
