@@ -1,7 +1,7 @@
 using Dalrilin.DomainModel.Application_Management;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Application_Management;
 

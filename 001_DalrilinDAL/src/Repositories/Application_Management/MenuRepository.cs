@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Data.Entity;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.DAL.Interface.Repositories.Application_Management;
@@ -11,7 +11,6 @@ using Dalrilin.DAL.Interface.Repositories.Application_Management;
 using Dalrilin.DAL.DBContext;
 
 using Dalrilin.DomainModel.Application_Management;
-using Dalrilin.DomainModel.Core_Parameter;
 using Dalrilin.Exception;
 
 namespace Dalrilin.DAL.Repositories.Application_Management

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Application_Management;

@@ -1,9 +1,8 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.General;
 using Dalrilin.DomainModel.General;
 using Dalrilin.DomainModel.Organization;
-using Dalrilin.DomainModel.Workflow;
 using System;
 using System.Collections.Generic;
 using System.Linq;

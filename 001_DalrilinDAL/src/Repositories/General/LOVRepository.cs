@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.General;
 using Dalrilin.DomainModel.General;
@@ -150,7 +150,7 @@ namespace Dalrilin.DAL.Repositories.General
 
         public Dictionary<string, string> GetItems(string Code)
         {
-            return FindByCode(Code)
+            return FindByCode(Code).Items
                 .ToDictionary(k => k.Key, v => v.Value);
 
         }

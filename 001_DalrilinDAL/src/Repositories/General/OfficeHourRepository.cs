@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.General;
 using Dalrilin.DomainModel.General;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.DAL.DBContext;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DomainModel.General;
 using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.DAL.Interface.Repositories.General;

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Organization;
-using Dalrilin.DomainModel.Utility;
 using Dalrilin.DomainModel.User_Management;
 using Dalrilin.DomainModel.Task_Management;
 using Dalrilin.DomainModel.Organization;
-using Dalrilin.DAL.DBContext.Utility;
 
 namespace Dalrilin.DAL.Repositories.Organization
 {

@@ -3,10 +3,9 @@ using System.Linq;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Organization;
 using Dalrilin.DomainModel.Organization;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Repositories;
 using System.Collections.Generic;
-using Dalrilin.DomainModel.GrievanceRedressal;
 using Dalrilin.DAL.Interface.Repositories;
 using System.ComponentModel.Design;
 

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DomainModel.User_Management;
 using Dalrilin.DomainModel.Task_Management;
 using Dalrilin.DomainModel.Organization;
-using Dalrilin.DAL.DBContext.Utility;
+using Dalrilin.DAL.Interface.Repositories.Organization;
 
 namespace Dalrilin.DAL.Repositories.Organization
 {

@@ -1,11 +1,10 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Task_Management;
 using Dalrilin.DomainModel.Task_Management;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using Dalrilin.DAL.DBContext.Utility;
 
 namespace Dalrilin.DAL.Repositories.Task_Management
 {

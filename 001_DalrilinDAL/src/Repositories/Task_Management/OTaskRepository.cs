@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.DBContext;
 using Dalrilin.DAL.Interface.Repositories.Task_Management;
 using Dalrilin.DomainModel.Task_Management;
@@ -9,7 +9,6 @@ using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Linq;
-using Dalrilin.DAL.DBContext.Utility;
 
 namespace Dalrilin.DAL.Repositories.Task_Management
 {

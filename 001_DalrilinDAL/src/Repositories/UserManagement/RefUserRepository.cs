@@ -1,16 +1,13 @@
 using Dalrilin.DAL.DBContext;
-using Dalrilin.DAL.DBContext.Utility;
 using Dalrilin.DAL.Interface.Repositories.UserManagement;
 using Dalrilin.DAL.Repositories.Organization;
 using Dalrilin.DomainModel.Organization;
 using Dalrilin.DomainModel.User_Management;
-using Dalrilin.DomainModel.Utility;
-using Dalrilin.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.DAL.Repositories.UserManagement
 {
