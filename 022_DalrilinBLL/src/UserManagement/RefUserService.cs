@@ -1,0 +1,26 @@
+using Unity;
+using Dalrilin.BLL.Interface.UserManagement;
+using Dalrilin.DAL.Interface.Repositories.UserManagement;
+using Dalrilin.DAL.Interface.UnitOfWork;
+
+namespace Dalrilin.BLL.UserManagement
+{
+    /// <summary>
+    ///     The service of the users for Dalrilin
+    /// </summary>
+    public class RefUserService : PagingService, IRefUserService
+    {
+        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
+        private readonly IRefUserRepository m_refUserRepository;
+
+        /// <summary>
+        /// The unit-of-work factory comes from the Unity registration named "AMContextUoW".
+        /// </summary>
+        public RefUserService(IRefUserRepository refUserRepository,
+            [Dependency("AMContextUoW")] IUnitOfWorkFactory unitOfWorkFactory)
+        {
+            m_unitOfWorkFactory = unitOfWorkFactory;
+            m_refUserRepository = refUserRepository;
+        }
+    }
+}

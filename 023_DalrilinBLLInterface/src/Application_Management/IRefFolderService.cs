@@ -1,0 +1,6 @@
+namespace Dalrilin.BLL.Interface.Application_Management
+{
+    public interface IRefFolderService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dalrilin.BLL.Interface.General
+{
+    public interface IOfficeHourSettingService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dalrilin.BLL.Interface.Organization
+{
+    public interface IRefOrgService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dalrilin.BLL.Interface.Task_Management
+{
+    public interface IOTaskService
+    {
+    }
+}

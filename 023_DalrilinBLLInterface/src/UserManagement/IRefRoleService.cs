@@ -1,0 +1,6 @@
+namespace Dalrilin.BLL.Interface.UserManagement
+{
+    public interface IRefRoleService
+    {
+    }
+}
