@@ -11,6 +11,9 @@ namespace Dalrilin.Tests
     {
         public HttpRequestScope()
         {
+            // Under Mono an HttpContext hides the test config file from ConfigurationManager, so
+            // EF reads it first.
+            TestDatabase.Use();
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""),

@@ -1,0 +1,36 @@
+using System;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Infrastructure.DependencyResolution;
+using System.IO;
+using Dalrilin.Stubs.SQLite;
+
+namespace Dalrilin.Tests
+{
+    /// <summary>
+    /// The test side of the SQLite stand-in for SQL Server: call Use() before the first context of
+    /// a test. Once per run it registers the stand-in and deletes the database files, so each run
+    /// starts from the contexts' own migrations and Seed.
+    /// </summary>
+    public static class TestDatabase
+    {
+        static TestDatabase()
+        {
+            var folder = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain.CurrentDomain.SetData("DataDirectory", folder);
+            foreach (var file in Directory.GetFiles(folder, "*.sqlite"))
+            {
+                File.Delete(file);
+            }
+            SQLiteStandIn.Register();
+
+            // EF reads its configuration now: under Mono, once a test has made an HttpContext,
+            // ConfigurationManager no longer sees this assembly's config file.
+            DbConfiguration.DependencyResolver.GetService<IDbProviderFactoryResolver>();
+        }
+
+        public static void Use()
+        {
+        }
+    }
+}
