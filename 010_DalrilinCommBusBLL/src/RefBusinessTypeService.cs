@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.BLL.Interface;
 using Dalrilin.CommBus.DAL.Interface;

@@ -1,5 +1,5 @@
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.DAL.Interface;
 using Dalrilin.CommBus.DomainModel;
 using Dalrilin.DAL;
@@ -78,7 +78,7 @@ namespace Dalrilin.CommBus.DAL
         /// </summary>
         public System.Collections.Generic.IList<RefCity> GetRefCityAllListWithRange(List<long> CountriyIds)
         {            
-            List<RefCity> items = context.RefCities.Where(x => CountriyIds.Contains(x.RefCityId)).ToList();
+            List<RefCity> items = context.RefCities.Where(x => CountriyIds.Contains(x.RefCountryId)).ToList();
             return items;
         }
     }

@@ -4,11 +4,14 @@ using Dalrilin.CommBus.DomainModel;
 
 namespace Dalrilin.CommBus.DomainModel
 {
-    /// <summary>
-    /// Only the table name is set; every mapped column comes from BaseEntity.
-    /// </summary>
     [Table("REF_BUSINESS_TYPE")]
     public class RefBusinessType : Dalrilin.DomainModel.BaseEntity
     {
+        [Column("REF_BUSINESS_TYPE_ID")]
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
+        public long RefBusinessTypeId { get; set; }
+        [Column("DESC")]
+        [StringLength(100)]
+        public string Desc { get; set; }
     }
 }
