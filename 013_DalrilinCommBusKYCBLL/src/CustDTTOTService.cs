@@ -4,7 +4,7 @@ using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.CommBus.KYC.BLL
 {

@@ -7,7 +7,7 @@ using Dalrilin.DomainModel;
 using Dalrilin.Exception;
 using System.Collections.Generic;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 using System.ComponentModel.DataAnnotations;
 using LangResource;

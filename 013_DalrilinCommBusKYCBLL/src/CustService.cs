@@ -8,7 +8,7 @@ using Dalrilin.DomainModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel.DataAnnotations;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using LangResource;

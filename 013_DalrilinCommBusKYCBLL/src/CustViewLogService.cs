@@ -6,7 +6,7 @@ using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 #endregion
 
 namespace Dalrilin.CommBus.KYC.BLL

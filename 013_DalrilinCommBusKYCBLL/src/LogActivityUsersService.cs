@@ -5,7 +5,7 @@ using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL.Interface.Repositories.Organization;
 using Dalrilin.DAL.Interface.UnitOfWork;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 
 namespace Dalrilin.CommBus.KYC.BLL

@@ -7,7 +7,7 @@ using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using LangResource;
 using Dalrilin.Exception;
 using System.ComponentModel.DataAnnotations;

@@ -12,7 +12,7 @@ namespace Dalrilin.CommBus.KYC.DAL
     {
         private KYCContext context;
 
-        public CustAgentBankAccRepository([Microsoft.Practices.Unity.Dependency("KYCContext")] IDbContext dbContext)
+        public CustAgentBankAccRepository([Unity.Dependency("KYCContext")] IDbContext dbContext)
            : base(dbContext)
         {
             // The cast assumes Unity resolves "KYCContext" to a KYCContext; any other IDbContext

@@ -13,7 +13,7 @@ namespace Dalrilin.CommBus.KYC.DAL
     {
         private KYCContext context;
 
-        public CustAgentEmployeeRepository([Microsoft.Practices.Unity.Dependency("KYCContext")] IDbContext dbContext)
+        public CustAgentEmployeeRepository([Unity.Dependency("KYCContext")] IDbContext dbContext)
            : base(dbContext)
         {
             // The cast assumes Unity resolves "KYCContext" to a KYCContext; any other IDbContext

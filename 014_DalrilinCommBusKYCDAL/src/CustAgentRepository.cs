@@ -12,7 +12,7 @@ namespace Dalrilin.CommBus.KYC.DAL
     {
         private KYCContext context;
 
-        public CustAgentRepository([Microsoft.Practices.Unity.Dependency("KYCContext")] IDbContext dbContext)
+        public CustAgentRepository([Unity.Dependency("KYCContext")] IDbContext dbContext)
            : base(dbContext)
         {
             this.context = (KYCContext)dbContext;

@@ -12,7 +12,7 @@ namespace Dalrilin.CommBus.KYC.DAL
     {
         private KYCContext context;
 
-        public CustBankAccRepository([Microsoft.Practices.Unity.Dependency("KYCContext")] IDbContext dbContext)
+        public CustBankAccRepository([Unity.Dependency("KYCContext")] IDbContext dbContext)
            : base(dbContext)
         {
             // The cast assumes the named Unity registration is a KYCContext; otherwise

@@ -12,7 +12,7 @@ namespace Dalrilin.CommBus.KYC.DAL
     {
         private KYCContext context;
 
-        public CustEmpRepository([Microsoft.Practices.Unity.Dependency("KYCContext")] IDbContext dbContext)
+        public CustEmpRepository([Unity.Dependency("KYCContext")] IDbContext dbContext)
             : base(dbContext)
         {
             // The cast assumes Unity supplies a KYCContext for "KYCContext"; any other IDbContext

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL;

@@ -1,4 +1,3 @@
-using Microsoft.Practices.Unity;
 using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL;
 using Dalrilin.DomainModel;

@@ -67,5 +67,14 @@ namespace Dalrilin.BLL
                 Data = data
             };
         }
+
+        /// <summary>
+        /// Same as GetPageList; T names the entity the list is about (the query's rows may be a
+        /// projection of it).
+        /// </summary>
+        public PagerModel GetPageList<T>(PagerDataRequest request, IQueryable query)
+        {
+            return GetPageList(request, query);
+        }
     }
 }

@@ -5,7 +5,7 @@ using Dalrilin.BLL;
 using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
 using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using Dalrilin.LorvaZa.KYC.DAL.Interface;
+using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.Valas.DAL.Interface;
 using Microsoft.Practices.Unity;
 using Dalrilin.LorvaZa.ACCMT.DomainModel;
