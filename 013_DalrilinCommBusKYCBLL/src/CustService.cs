@@ -25,7 +25,7 @@ namespace Dalrilin.CommBus.KYC.BLL
         readonly private IUnitOfWorkFactory m_unitOfWorkFactory;
         readonly private ICustRepository m_custRepository;
         readonly private IRefCustLevelRepository m_custlvlRepository;
-        readonly private DAL.Interface.Repositories.Organization.IRefOfficeRepository m_RefOfficeRepository;
+        readonly private Dalrilin.DAL.Interface.Repositories.Organization.IRefOfficeRepository m_RefOfficeRepository;
         readonly private ACCMT.DAL.Interface.ICIFRegisterRepository m_CIFRegisterRepository;
         readonly private ICounterPartTypeRepository m_CounterPartTypeRepository;
 
@@ -36,7 +36,7 @@ namespace Dalrilin.CommBus.KYC.BLL
 
         public CustService(ICustRepository custRepository,
             IRefCustLevelRepository custlvlrepository,
-            DAL.Interface.Repositories.Organization.IRefOfficeRepository _RefOfficeRepository,
+            Dalrilin.DAL.Interface.Repositories.Organization.IRefOfficeRepository _RefOfficeRepository,
             ACCMT.DAL.Interface.ICIFRegisterRepository _CIFRegisterRepository,
             ICounterPartTypeRepository _CounterPartTypeRepository,
             ICustLogRepository _CustLogRepository,
