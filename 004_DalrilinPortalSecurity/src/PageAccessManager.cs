@@ -3,7 +3,7 @@ using System.Linq;
 
 using System.Web;
 using Dalrilin.BLL.Interface.Application_Management;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.IoC;
 
 namespace Dalrilin.Portal.Security

@@ -1,4 +1,5 @@
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using Dalrilin.BLL;
 using Dalrilin.BLL.Interface;
@@ -179,7 +180,7 @@ namespace Dalrilin.IoC
             container.RegisterType<Dalrilin.BLL.Interface.General.IUserSessionLogService, Dalrilin.BLL.General.UserSessionLogService>(
                 new Interceptor<InterfaceInterceptor>(),
                 new Microsoft.Practices.Unity.InterceptionExtension.InterceptionBehavior<ExceptionLoggingInterceptionBehavior>());
-            container.RegisterType<Dalrilin.BLL.Interface.General.IUserActivityLogService, Dalrilin.BLL.Interface.General.IUserActivityLogService>(
+            container.RegisterType<Dalrilin.BLL.Interface.General.IUserActivityLogService, Dalrilin.BLL.General.UserActivityLogService>(
                 new Interceptor<InterfaceInterceptor>(),
                 new Microsoft.Practices.Unity.InterceptionExtension.InterceptionBehavior<ExceptionLoggingInterceptionBehavior>());
 
