@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.BLL;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
-using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.Valas.DAL.Interface;
 using Microsoft.Practices.Unity;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using System.Data;
 
-namespace Dalrilin.LorvaZa.ACCMT.BLL
+namespace Dalrilin.CommBus.ACCMT.BLL
 {
     /// <summary>
     /// Each public method books one control number through IBookAccTransNoService. Every posting it

@@ -2,13 +2,13 @@ using System;
 using System.Linq;
 using Dalrilin.Exception;
 
-using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.BLL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.BLL;
 
-namespace Dalrilin.LorvaZa.ACCMT.BLL
+namespace Dalrilin.CommBus.ACCMT.BLL
 {
     public partial class AccountTransactionService : PagingService, IAccountTransService
     {

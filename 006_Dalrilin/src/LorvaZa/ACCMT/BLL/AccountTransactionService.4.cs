@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Dalrilin.BLL;
-using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.BLL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
 
-namespace Dalrilin.LorvaZa.ACCMT.BLL
+namespace Dalrilin.CommBus.ACCMT.BLL
 {
 	/// <summary>
 	/// Service class for account transactions

@@ -1,8 +1,8 @@
 using Microsoft.Practices.Unity;
 using Dalrilin.BLL;
-using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.BLL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
@@ -15,7 +15,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Linq.Expressions;
 
-namespace Dalrilin.LorvaZa.ACCMT.BLL
+namespace Dalrilin.CommBus.ACCMT.BLL
 {
     public partial class AccountTransactionService : PagingService, IAccountTransService
     {

@@ -1,14 +1,14 @@
 using Microsoft.Practices.Unity;
 using Dalrilin.BLL;
-using Dalrilin.LorvaZa.ACCMT.BLL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.BLL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace Dalrilin.LorvaZa.ACCMT.BLL
+namespace Dalrilin.CommBus.ACCMT.BLL
 {
     public class AccountTransactionService : PagingService, IAccountTransService
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Interface;
 using Dalrilin.DAL.Repositories;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -68,6 +68,57 @@ namespace Dalrilin.CommBus.ACCMT.DAL
         {
             var CIFLists = context.CIF_Registers.Include(x => x.CounterPart).Include(x => x.CounterPart.CounterPart_Type).Where(CifRegs => CifRegs.CounterPart.Counter_Part_TypeId.Equals(CPType_Id));
             return CIFLists;
+        }
+        public CIF_Register GetCIFRegWithRefNCPType(long RefId, long CPType_Id)
+        {
+            // Null when the reference has no register under this counterpart type.
+            var CIFLists = CIFRegsWithCPType().Where(x => x.Ref_Id == RefId && x.CounterPart.Counter_Part_TypeId == CPType_Id).FirstOrDefault();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFRegWithRefListNCPType(List<long> RefId, long CPType_Id)
+        {
+            var CIFLists = CIFRegsWithCPType().Where(x => x.Ref_Id.HasValue && RefId.Contains(x.Ref_Id.Value) && x.CounterPart.Counter_Part_TypeId == CPType_Id).ToList();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFRegByCIFNumbers(List<string> CIFNumbers)
+        {
+            var CIFLists = CIFRegsWithCPType().Where(x => CIFNumbers.Contains(x.CIF_Number)).ToList();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFRegWithCPTypeCodeOfficeAllList()
+        {
+            // Offices are the head office ("001") and branch ("002") counterpart types.
+            var CIFLists = CIFRegsWithCPType().Where(x => x.CounterPart.CounterPart_Type.CounterPartType_Code == "001" || x.CounterPart.CounterPart_Type.CounterPartType_Code == "002").ToList();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFRegWithCPTypeCodeAllList(string CPType_Code)
+        {
+            var CIFLists = CIFRegsWithCPType().Where(x => x.CounterPart.CounterPart_Type.CounterPartType_Code == CPType_Code).ToList();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFByHOCustBranch()
+        {
+            return CIFRegsOfHOCustBranch().ToList();
+        }
+        public IList<CIF_Register> GetCIFByHOCustBranch_ByNameOrCif(List<string> CP_Code_List, string param)
+        {
+            var CIFLists = CIFRegsOfHOCustBranch().Where(x => CP_Code_List.Contains(x.CounterPart.CP_Code) && (x.Name.Contains(param) || x.CIF_Number.Contains(param))).ToList();
+            return CIFLists;
+        }
+        public IList<CIF_Register> GetCIFByHOCustBranchCusotmerOnly()
+        {
+            var CIFLists = CIFRegsWithCPType().Where(x => x.CounterPart.CounterPart_Type.CounterPartType_Code == "003").ToList();
+            return CIFLists;
+        }
+        private IQueryable<CIF_Register> CIFRegsWithCPType()
+        {
+            return context.CIF_Registers.Include(x => x.CounterPart).Include(x => x.CounterPart.CounterPart_Type);
+        }
+        private IQueryable<CIF_Register> CIFRegsOfHOCustBranch()
+        {
+            // Head office ("001"), branches ("002") and customers ("003").
+            var CPTypeCodes = new List<string> { "001", "002", "003" };
+            return CIFRegsWithCPType().Where(x => CPTypeCodes.Contains(x.CounterPart.CounterPart_Type.CounterPartType_Code));
         }
     }
 }

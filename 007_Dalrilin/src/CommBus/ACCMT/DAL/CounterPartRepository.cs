@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL;

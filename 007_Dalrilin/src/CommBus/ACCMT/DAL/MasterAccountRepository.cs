@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Interface;

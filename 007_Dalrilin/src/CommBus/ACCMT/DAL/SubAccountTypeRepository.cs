@@ -5,7 +5,7 @@ using Dalrilin.CommBus.ACCMT.DAL;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Interface;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 
 

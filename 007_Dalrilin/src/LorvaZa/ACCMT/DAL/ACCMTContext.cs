@@ -1,10 +1,10 @@
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
 using System.Data.Entity.ModelConfiguration.Conventions;
 
-namespace Dalrilin.LorvaZa.ACCMT.DAL
+namespace Dalrilin.CommBus.ACCMT.DAL
 {
     public class ACCMTContext : ContextBase
     {

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dalrilin.LorvaZa.ACCMT.DAL.Interface;
+using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using System.Data.Entity;
-using Dalrilin.LorvaZa.ACCMT.DomainModel;
-using Microsoft.Practices.Unity;
+using Dalrilin.CommBus.ACCMT.DomainModel;
+using Unity;
 using Dalrilin.DAL;
 
-namespace Dalrilin.LorvaZa.ACCMT.DAL
+namespace Dalrilin.CommBus.ACCMT.DAL
 {
-public class AccountTransactionRepository : Dalrilin.DAL.Repositories.BaseRepository<Account_Transaction>, IAccountTransactionRepository
+public partial class AccountTransactionRepository : Dalrilin.DAL.Repositories.BaseRepository<Account_Transaction>, IAccountTransactionRepository
 {
     private ACCMTContext context;
 

@@ -6,7 +6,7 @@ using Dalrilin.CommBus.ACCMT.DAL.Interface.Repositories;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Interface;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.SqlClient;
 
 
