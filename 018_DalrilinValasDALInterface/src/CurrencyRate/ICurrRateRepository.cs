@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Dalrilin.Valas.InterfaceServices.AccountRule.ModelView;
 
 namespace Dalrilin.Valas.DAL.Interface.CurrencyRate
 {

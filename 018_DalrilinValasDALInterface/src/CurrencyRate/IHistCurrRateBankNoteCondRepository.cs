@@ -3,7 +3,6 @@ using Dalrilin.DAL.Interface.Repositories;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Dalrilin.Valas.InterfaceServices.AccountRule.ModelView;
 
 namespace Dalrilin.Valas.DAL.Interface.CurrencyRate
 {

@@ -2,7 +2,6 @@ using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.DAL.Interface.Repositories;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Dalrilin.Valas.InterfaceServices.AccountRule.ModelView;
 
 namespace Dalrilin.Valas.DAL.Interface.InternationalTrans
 {

@@ -3,7 +3,6 @@ using Dalrilin.DAL.Interface.Repositories;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Dalrilin.Valas.InterfaceServices.AccountRule.ModelView;
 
 namespace Dalrilin.Valas.DAL.Interface.InternationalTrans
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Dalrilin.DomainModel;
-using Dalrilin.Valas.DomainModel.ValasMaster;
 
 namespace Dalrilin.Valas.DomainModel.LocalTransaction
 {

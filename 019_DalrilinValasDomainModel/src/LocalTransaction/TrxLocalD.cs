@@ -1,7 +1,6 @@
 using Dalrilin.DomainModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using Dalrilin.Valas.DomainModel.MasterData;
 
 namespace Dalrilin.Valas.DomainModel.LocalTransaction
 {

@@ -1,5 +1,4 @@
 using Dalrilin.DomainModel;
-using Dalrilin.Valas.DomainModel.MasterData;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

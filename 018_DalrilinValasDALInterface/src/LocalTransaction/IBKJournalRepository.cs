@@ -1,0 +1,17 @@
+using Dalrilin.DAL.Interface.Repositories;
+using System.Collections.Generic;
+using Dalrilin.Valas.DomainModel.LocalTransaction;
+
+namespace Dalrilin.Valas.DAL.Interface.LocalTransaction
+{
+    /// <summary>
+    /// Repository for book-keeping journal rows.
+    /// </summary>
+    public interface IBKJournalRepository : IRepository<BK_Journal>
+    {
+        string GetNewReqNumberJournal();
+        List<BK_Journal> GetJournals_by_RefTrxNo(string trxNo);
+        BK_Journal GetJournal_by_id(long id);
+        List<BK_Journal> GetListJournalByCurrCode(string currCode);
+    }
+}
