@@ -1,5 +1,5 @@
-using Dalrilin.DAL.Interface.Repositories;
 using System.Collections.Generic;
+using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 
 namespace Dalrilin.Valas.DAL.Interface.LocalTransaction
