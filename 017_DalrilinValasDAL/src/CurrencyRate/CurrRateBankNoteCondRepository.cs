@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.Valas.DAL.CurrencyRate;
 using Dalrilin.Valas.DAL.DBContext;

@@ -8,7 +8,7 @@ namespace Dalrilin.Valas.DAL.CurrencyRate
     using Dalrilin.Valas.DAL.DBContext;
     using Dalrilin.Valas.DAL.Interface.CurrencyRate;
     using Dalrilin.Valas.DomainModel.CurrencyRate;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
 	/// <summary>
 	/// Repository for customer-level buy and sell discounts per currency pair, reading through the

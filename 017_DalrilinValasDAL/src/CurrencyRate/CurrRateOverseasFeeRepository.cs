@@ -8,7 +8,7 @@ namespace Dalrilin.Valas.DAL.CurrencyRate
     using Dalrilin.Valas.DAL.DBContext;
     using Dalrilin.Valas.DAL.Interface.CurrencyRate;
     using Dalrilin.Valas.DomainModel.CurrencyRate;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Repository for overseas fee bands, each a currency code with an inclusive amount range and a

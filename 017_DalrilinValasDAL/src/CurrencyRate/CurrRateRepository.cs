@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using Dalrilin.DAL.Repositories;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.Valas.DomainModel.CurrencyRate;
 using Dalrilin.Valas.DAL;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.Interface.CurrencyRate;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DomainModel.CurrencyRate;

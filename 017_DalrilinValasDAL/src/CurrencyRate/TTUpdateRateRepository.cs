@@ -9,7 +9,7 @@ namespace Dalrilin.Valas.DAL.CurrencyRate
     using Dalrilin.Valas.DAL.DBContext;
     using Dalrilin.Valas.DAL.Interface.CurrencyRate;
     using Dalrilin.Valas.DomainModel.CurrencyRate;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Repository for same-day transfer-rate updates of a currency.

@@ -294,7 +294,7 @@ namespace Dalrilin.Valas.DAL.DBContext
             modelBuilder.Entity<CurrRateCustLevel>().Property(e => e.DiscSell).HasPrecision(17, 4);
 
             modelBuilder.Entity<CurrRateBankNoteCond>().Property(e => e.DiscBuy).HasPrecision(17, 4);
-            modelBuilder.Entity<CurrRateCustLevel>().Property(e => e.DiscSell).HasPrecision(17, 4);
+            modelBuilder.Entity<CurrRateBankNoteCond>().Property(e => e.DiscSell).HasPrecision(17, 4);
 
             modelBuilder.Entity<CurrRateBoundary>().Property(e => e.MinBuy).HasPrecision(17, 4);
             modelBuilder.Entity<CurrRateBoundary>().Property(e => e.MaxBuy).HasPrecision(17, 4);

@@ -1,9 +1,8 @@
 using System.Data.Entity;
 using System.Linq.Expressions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
-using Dalrilin.DAL.Extensions;
 
 using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.InternationalTrans;

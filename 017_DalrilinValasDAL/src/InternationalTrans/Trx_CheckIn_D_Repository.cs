@@ -5,10 +5,9 @@ using System.Data.Entity;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
-using Dalrilin.DAL.Extensions;
 
 using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
@@ -27,20 +26,20 @@ namespace Dalrilin.Valas.DAL.InternationalTrans
             this.context = (ValasContext)dbContext;
         }
 
-        public IList<Trx_CheckIn> GetCheckIn_AllListSearchByDate(DateTime dtfrom, DateTime dtto)
+        public IList<Trx_CheckIn_D> GetCheckIn_D_AllListSearchByDate(DateTime dtfrom, DateTime dtto)
         {
-            List<Trx_CheckIn> models = null;
+            List<Trx_CheckIn_D> models = null;
 
 
             // The inner join keeps only check-ins whose Id also appears in TrxCheckInStatus, and
-            // returns each matching check-in once per matching status row.
+            // returns the detail rows of each matching check-in once per matching status row.
             models = context.TrxCheckIns
             .Join(context.TrxCheckInStatus,
             a => a.Id,
             b => b.Id,
             (a, b) => new { a, b })
             .Where(h => h.a.DtmCrt >= dtfrom && h.a.DtmCrt <= dtto)
-            .Select(h => h.a).ToList();
+            .SelectMany(h => h.a.TrxCheckInDetails).ToList();
 
             return models;
         }

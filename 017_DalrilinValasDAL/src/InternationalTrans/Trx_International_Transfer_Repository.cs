@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
@@ -9,7 +9,6 @@ using Dalrilin.Valas.DAL.Interface;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
-using Dalrilin.Valas.DomainModel.TaskTrans;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans
 {

@@ -3,10 +3,9 @@ using System.Linq;
 using System.Data;
 using System.Data.Entity;
 using System.Linq.Expressions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
-using Dalrilin.DAL.Extensions;
 
 using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.InternationalTrans;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;

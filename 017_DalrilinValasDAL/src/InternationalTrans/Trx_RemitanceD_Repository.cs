@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
@@ -6,6 +6,8 @@ using Dalrilin.Valas.DomainModel.InternationalTrans;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
+using Dalrilin.CommBus.ACCMT.DomainModel;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans
 {
@@ -57,5 +59,98 @@ namespace Dalrilin.Valas.DAL.InternationalTrans
                .OrderByDescending(x => x.Id).FirstOrDefault();
             return result;
         }
+
+        #region Unexecuted balance
+        /// <summary>
+        /// The IsCustomer kinds GetRemitanceDetailGroupByCurr reads; a remittance of any other kind
+        /// counts as internal.
+        /// </summary>
+        private static readonly int[] customerKinds = new int[] { 0, 1, 2, 3 };
+
+        private IQueryable<Trx_Remitance_D> UnvoidedDetails(bool isInternal)
+        {
+            var details = context.TrxRemitance_Details.Where(x => x.TrxRemitance.TrxRemitance_Status.IsVoid == 0);
+            return isInternal
+                ? details.Where(x => !customerKinds.Contains(x.TrxRemitance.IsCustomer))
+                : details.Where(x => customerKinds.Contains(x.TrxRemitance.IsCustomer));
+        }
+
+        /// <summary>
+        /// One row per office, trade type and currency: QTY is the ordered quantity of the details,
+        /// Exec_QTY what their non-void executions (those passing execFilter) carried out, 0 when
+        /// none did. Callers take QTY - Exec_QTY as the unexecuted balance.
+        /// </summary>
+        private IList<Remitance_Balance_Unex_QTY> UnexecutedBalance(IQueryable<Trx_Remitance_D> details, Expression<Func<Trx_Remitance_Execution, bool>> execFilter)
+        {
+            var ordered = (from d in details
+                           group d by new { d.TrxRemitance.Trx_Office_Code, d.TrxRemitance.Trx_TypeCode, d.Currency_Code } into g
+                           select new { g.Key, QTY = g.Sum(x => x.QTY) }).ToList();
+
+            var executed = (from e in context.TrxRemitance_Execs.Where(execFilter)
+                            join d in details on e.TrxRemitanceD.Id equals d.Id
+                            where e.IsVoid == 0
+                            group e by new { d.TrxRemitance.Trx_Office_Code, d.TrxRemitance.Trx_TypeCode, d.Currency_Code } into g
+                            select new { g.Key, Exec_QTY = g.Sum(x => x.Exec_QTY) }).ToList();
+
+            return (from o in ordered
+                    join e in executed on o.Key equals e.Key into oe
+                    from e in oe.DefaultIfEmpty()
+                    select new Remitance_Balance_Unex_QTY
+                    {
+                        OfficeCode = o.Key.Trx_Office_Code,
+                        Trx_typeCode = o.Key.Trx_TypeCode,
+                        Curr_Code = o.Key.Currency_Code,
+                        QTY = o.QTY,
+                        Exec_QTY = e == null ? 0 : e.Exec_QTY
+                    }).ToList();
+        }
+
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance(string trxOfficeCode)
+        {
+            return UnexecutedBalance(UnvoidedDetails(false).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode), e => true);
+        }
+
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalanceAllOffice()
+        {
+            return UnexecutedBalance(UnvoidedDetails(false), e => true);
+        }
+
+        /// <summary>
+        /// As of the end of DataDate: requests and executions before the day after it.
+        /// </summary>
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance_OneDay(string trxOfficeCode, DateTime DataDate)
+        {
+            DateTime dayAfter = DataDate.Date.AddDays(1);
+            return UnexecutedBalance(UnvoidedDetails(false).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode && x.TrxRemitance.Req_Date < dayAfter),
+                e => e.DtmCrt < dayAfter);
+        }
+
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance_internal(string trxOfficeCode)
+        {
+            return UnexecutedBalance(UnvoidedDetails(true).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode), e => true);
+        }
+
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance_internal_OneDay(string trxOfficeCode, DateTime DataDate)
+        {
+            DateTime dayAfter = DataDate.Date.AddDays(1);
+            return UnexecutedBalance(UnvoidedDetails(true).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode && x.TrxRemitance.Req_Date < dayAfter),
+                e => e.DtmCrt < dayAfter);
+        }
+
+        /// <summary>
+        /// As of dt: requests and executions at or before it.
+        /// </summary>
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance_withDT(DateTime dt, string trxOfficeCode)
+        {
+            return UnexecutedBalance(UnvoidedDetails(false).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode && x.TrxRemitance.Req_Date <= dt),
+                e => e.DtmCrt <= dt);
+        }
+
+        public IList<Remitance_Balance_Unex_QTY> GetUnexecutedBalance_internal_withDT(DateTime dt, string trxOfficeCode)
+        {
+            return UnexecutedBalance(UnvoidedDetails(true).Where(x => x.TrxRemitance.Trx_Office_Code == trxOfficeCode && x.TrxRemitance.Req_Date <= dt),
+                e => e.DtmCrt <= dt);
+        }
+        #endregion
     }
 }

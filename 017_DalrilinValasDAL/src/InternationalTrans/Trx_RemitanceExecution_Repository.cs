@@ -6,7 +6,7 @@ using Dalrilin.DAL;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.Valas.DAL.DBContext;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans

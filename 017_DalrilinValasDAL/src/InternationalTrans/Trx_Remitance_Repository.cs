@@ -1,8 +1,9 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DAL.DBContext;
+using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using System;
 using System.Collections.Generic;
@@ -136,6 +137,31 @@ namespace Dalrilin.Valas.DAL.InternationalTrans
                     .ToList();
 
             return result_query;
+        }
+
+        /// <summary>
+        /// One row per detail of the office's remittances that are not void, requested from dtfrom
+        /// to dtto (both inclusive); the amount is the detail's TotalAmount.
+        /// </summary>
+        public IList<DailyTransactionMain> GetRemitanceDailyTrans(DateTime dtfrom, DateTime dtto, string officeCode)
+        {
+            List<DailyTransactionMain> rows = context.TrxRemitance_Details
+                .Where(d => d.TrxRemitance.Trx_Office_Code == officeCode && d.TrxRemitance.Req_Date >= dtfrom && d.TrxRemitance.Req_Date <= dtto
+                    && d.TrxRemitance.TrxRemitance_Status.IsVoid == 0)
+                .Select(d => new DailyTransactionMain
+                {
+                    TrxLocalHId = d.TrxRemitance.Id,
+                    TrxDetilId = d.Id,
+                    Trx_No = d.TrxRemitance.Remitance_No,
+                    Trx_Amount = d.TotalAmount,
+                    TrxTypeCode = d.TrxRemitance.Trx_TypeCode,
+                    TglTrans = d.TrxRemitance.Req_Date
+                }).ToList();
+            foreach (DailyTransactionMain row in rows)
+            {
+                row.TglTransFormat = string.Format("{0:dd-MM-yyyy}", row.TglTrans);
+            }
+            return rows;
         }
     }
 }

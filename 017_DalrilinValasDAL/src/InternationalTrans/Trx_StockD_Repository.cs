@@ -6,7 +6,7 @@ using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans
 {

@@ -9,7 +9,7 @@ using System.Data.Entity.Infrastructure;
 using Dalrilin.DAL;
 using Dalrilin.DomainModel;
 using System.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Repositories;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction

@@ -6,7 +6,7 @@ using System.Linq;
 
 using System.Collections.Generic;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.Valas.DAL.DBContext;
 
@@ -20,7 +20,6 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 
 using Dalrilin.DAL.Repositories;
 
-using Dalrilin.DAL.Query.Predicates;
 
 
 

@@ -2,7 +2,7 @@ using System.Data.Entity;
 
 
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.Valas.DAL.DBContext;
 
@@ -16,15 +16,11 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 
 using Dalrilin.DAL.Repositories;
 
-using Dalrilin.DAL.Query.Predicates;
 
-using Dalrilin.Valas.DomainModel.BulkCopy;
 
 using System.Data.Entity.Core.Objects.DataClasses;
 
-using Dalrilin.Valas.DomainModel.AVR;
 
-using Dalrilin.Valas.DomainModel.CashRegister;
 
 
 

@@ -1,8 +1,9 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
+using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System;
 using System.Collections.Generic;
@@ -125,6 +126,34 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
             result = offices.ToList();
 
             return result;
+        }
+
+        /// <summary>
+        /// One row per line of the transfers from or to the office that are approved (status 3)
+        /// and not void, created from dtfrom to dtto (both inclusive). TrxTypeCode holds
+        /// Office_Trans_Type as text.
+        /// </summary>
+        public IList<DailyTransactionMain> GetBNOfficeOK(DateTime dtfrom, DateTime dtto, string officeCode)
+        {
+            int closestatus = 3;
+            var lines = (from req_bn in this.context.TrxBN_Offices
+                         join req_bn_status in this.context.TrxBN_OfficeStatuses on req_bn.Id equals req_bn_status.Id
+                         from line in req_bn.TrxBN_OFCD
+                         where (req_bn.Office_From_Code == officeCode || req_bn.Office_To_Code == officeCode)
+                               && req_bn.DtmCrt >= dtfrom && req_bn.DtmCrt <= dtto
+                               && req_bn_status.Status == closestatus && req_bn_status.IsVoid == false
+                         select new { req_bn.Id, LineId = line.Id, req_bn.TrxBN_OFC_Code, line.Amount, req_bn.Office_Trans_Type, req_bn.DtmCrt }).ToList();
+
+            return lines.Select(x => new DailyTransactionMain
+            {
+                TrxLocalHId = x.Id,
+                TrxDetilId = x.LineId,
+                Trx_No = x.TrxBN_OFC_Code,
+                Trx_Amount = x.Amount,
+                TrxTypeCode = x.Office_Trans_Type.ToString(),
+                TglTrans = x.DtmCrt,
+                TglTransFormat = string.Format("{0:dd-MM-yyyy}", x.DtmCrt)
+            }).ToList();
         }
     }
 }

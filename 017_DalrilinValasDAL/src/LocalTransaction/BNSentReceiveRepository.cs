@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
@@ -14,7 +14,7 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
     /// Repository for sent and received records, with code generation and lookups by parent or
     /// code.
     /// </summary>
-    public class BNSentReceiveRepository : BaseRepository<TrxBN_SentReceive>, IBNSentReceiveRepository
+    public partial class BNSentReceiveRepository : BaseRepository<TrxBN_SentReceive>, IBNSentReceiveRepository
     {
         private ValasContext context;
 

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
-using Dalrilin.Valas.BusinessRules;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
 using Dalrilin.DAL.Interface;
 using Dalrilin.DAL;
-using Dalrilin.Valas.Messages;
-using Dalrilin.DAL.Exceptions;
 using Dalrilin.Valas.DAL.DBContext; 
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 

@@ -1,6 +1,6 @@
 using System.Linq;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.DAL;
 

@@ -6,17 +6,16 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using System.Data;
-using Dalrilin.Valas.DomainModel.LiquidationProcess;
 using Dalrilin.DomainModel;
 
 
 namespace Dalrilin.Valas.DAL.LocalTransaction
 {
-    public class LocalTransactionRefTransRepository : BaseRepository<TrxLocalHRefTrans>, ILocalTransactionRefTransRepository
+    public partial class LocalTransactionRefTransRepository : BaseRepository<TrxLocalHRefTrans>, ILocalTransactionRefTransRepository
     {
         private ValasContext context;
         public LocalTransactionRefTransRepository([Dependency("ValasContext")] IDbContext dbContext)

@@ -3,17 +3,14 @@ using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
 using System.Linq;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
-using DomainSharewZ;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL;
 using System.Collections.Generic;
-using Dalrilin.Valas.DomainModel.Currency;
-using Dalrilin.Valas.DomainModel.User;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction
 {
-    public class LocalTransactionRepository : BaseRepository<TrxLocalH>, ILocalTransactionRepository
+    public partial class LocalTransactionRepository : BaseRepository<TrxLocalH>, ILocalTransactionRepository
     {
         private ValasContext context;
 

@@ -10,7 +10,7 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
     using System;
     using System.Linq;
     using System.Collections.Generic;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     public class PaymentRecvRepository : BaseRepository<TrxPaymentReceiveH>, IPaymentRecvRepository
     {

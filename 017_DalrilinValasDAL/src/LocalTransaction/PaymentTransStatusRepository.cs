@@ -1,5 +1,5 @@
 using Dalrilin.DAL;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DAL.DBContext;

@@ -8,7 +8,7 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
     using Dalrilin.DAL.Repositories;
     using Dalrilin.Valas.DAL.DBContext;
     using Dalrilin.DAL;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Dalrilin.Valas.DAL.Interface.LocalTransaction;
     using Dalrilin.Valas.DomainModel.LocalTransaction;
     using Dalrilin.DAL.Interface.Repositories;

@@ -6,7 +6,7 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction
 {

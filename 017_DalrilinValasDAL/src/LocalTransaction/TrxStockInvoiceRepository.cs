@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.Valas.DomainModel.LocalTransaction;

@@ -6,7 +6,7 @@ using Dalrilin.DAL;
 using Dalrilin.DAL.Repositories;
 using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction

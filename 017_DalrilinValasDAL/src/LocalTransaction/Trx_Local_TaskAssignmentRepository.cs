@@ -6,7 +6,7 @@ using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction
 {

@@ -4,7 +4,7 @@ using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.DAL.LocalTransaction
 {
