@@ -214,7 +214,20 @@ namespace Dalrilin.CommBus.ACCMT.DomainModel
         BUY_BN_LOCAL = 16,
         SELL_BN_LOCAL = 17,
         VOID_COLLECT = 18,
-        VOID_DROP = 19
+        VOID_DROP = 19,
+        // Codes of the overseas agent lines (Trx_Overseas_D.Overseas_TransCode) that
+        // Trx_OverseasService recalculates; no stored value shows their numbers, so they follow
+        // on in the order that service first names them.
+        Buy_Foreign_Bankotes_On_Account = 20,
+        Buy_Invisible_Currency = 21,
+        Sell_Foreign_Bankotes_On_Account = 22,
+        Sell_Invisible_Currency = 23,
+        Pay_Off_From_Customer_Receipt = 24,
+        Pay_To_Travellers_Receipt = 25,
+        Buy_Foreign_Bankotes = 26,
+        Sell_Foreign_Bankotes = 27,
+        Buy_Outstanding_USD_Payment = 28,
+        Pay_Off_Customer_Outstanding_USD_Payment = 29
     }
 
     /// <summary>

@@ -19,6 +19,36 @@ namespace LangResource
             }
         }
 
+        public static string CurrRateCreateModel_BankNoteInvalid
+        {
+            get { return ResourceManager.GetString("CurrRateCreateModel_BankNoteInvalid"); }
+        }
+
+        public static string CurrRateCreateModel_CurrCodeNotFound
+        {
+            get { return ResourceManager.GetString("CurrRateCreateModel_CurrCodeNotFound"); }
+        }
+
+        public static string CurrRateCreateModel_DuplicateCode
+        {
+            get { return ResourceManager.GetString("CurrRateCreateModel_DuplicateCode"); }
+        }
+
+        public static string CurrRateCreateModel_TtInvalid
+        {
+            get { return ResourceManager.GetString("CurrRateCreateModel_TtInvalid"); }
+        }
+
+        public static string CurrRateUpdateModel_CodeNotFound
+        {
+            get { return ResourceManager.GetString("CurrRateUpdateModel_CodeNotFound"); }
+        }
+
+        public static string CurrRateUpdateModel_DifferentRate
+        {
+            get { return ResourceManager.GetString("CurrRateUpdateModel_DifferentRate"); }
+        }
+
         public static string CustCreateModel_DuplicateId
         {
             get { return ResourceManager.GetString("CustCreateModel_DuplicateId"); }

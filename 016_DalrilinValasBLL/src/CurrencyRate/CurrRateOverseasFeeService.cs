@@ -1,5 +1,4 @@
-using LangResource.Valas.GlobalResx;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel;

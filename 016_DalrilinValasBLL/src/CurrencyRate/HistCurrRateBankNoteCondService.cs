@@ -6,7 +6,7 @@ using Dalrilin.Valas.DAL.Interface.CurrencyRate;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel;
 using Dalrilin.Valas.DomainModel.CurrencyRate;
-using Microsoft.Practices.Unity;
+using Unity;
 namespace Dalrilin.Valas.BLL.CurrencyRate
 {
     /// <summary>

@@ -6,7 +6,7 @@ using Dalrilin.Valas.DAL.Interface.CurrencyRate;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel;
 using Dalrilin.Valas.DomainModel.CurrencyRate;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Exception;
 using Dalrilin.CommBus.BLL.Interface;
 

@@ -1,4 +1,3 @@
-using LangResource.Valas.GlobalResx;
 using Dalrilin.Valas.DomainModel.CurrencyRate;
 using Dalrilin.Valas.DAL.Interface.CurrencyRate;
 using Dalrilin.DAL.Interface.Repositories;
@@ -7,7 +6,7 @@ using System.Linq;
 using Dalrilin.Valas.BLL.Interface.CurrencyRate;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 
 namespace Dalrilin.Valas.BLL.CurrencyRate

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dalrilin.BLL;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using LangResource.Valas;
-using Dalrilin.BLL.Query;
 using Dalrilin.Valas.BLL.Interface.InternationalTrans;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;

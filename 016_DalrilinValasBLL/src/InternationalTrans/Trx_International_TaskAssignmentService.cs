@@ -1,7 +1,7 @@
 namespace Dalrilin.Valas.BLL.InternationalTrans
 {
     using System.Collections.Generic;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Dalrilin.BLL;
     using Dalrilin.DAL.Interface.UnitOfWork;
     using Dalrilin.Exception;

@@ -1,9 +1,7 @@
-using LangResource.Valas;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Exception;
 using Dalrilin.Valas.BLL.Interface.InternationalTrans;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
-using Dalrilin.Valas.DomainModel.Common;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.BLL;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -9,7 +9,6 @@ using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DomainModel.Organization;
 using Dalrilin.DomainModel.User_Management;
 using Dalrilin.Exception;
-using Dalrilin.Valas.BLL.Interface;
 using Dalrilin.Valas.BLL.Interface.InternationalTrans;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel;

@@ -8,7 +8,7 @@ using Dalrilin.Valas.BLL.Interface.InternationalTrans;
 using Dalrilin.Exception;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.InternationalTrans
 {

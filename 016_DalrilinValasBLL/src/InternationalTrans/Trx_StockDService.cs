@@ -1,7 +1,7 @@
 namespace Dalrilin.Valas.BLL.InternationalTrans
 {
     using System.Collections.Generic;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Dalrilin.BLL;
     using Dalrilin.DAL.Interface.UnitOfWork;
     using Dalrilin.Exception;
@@ -10,7 +10,6 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
     using System;
     using Dalrilin.Valas.DomainModel.InternationalTrans;
     using System.ComponentModel.DataAnnotations;
-    using Dalrilin.DomainModel.Dto;
 
     /// <summary>
     /// Stock transaction detail service. Each write opens its own unit of work from the

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.BLL.Interface.Underlying;
@@ -14,11 +14,11 @@ namespace Dalrilin.Valas.BLL.Underlying
     public class ProfileScoreService : PagingService, IProfileScoreService
     {
         private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IProfileScoreService m_ProfileScoreService;
+        private readonly IProfileScoreRepository m_ProfileScoreService;
 
         public ProfileScoreService(
              [Dependency("ValasContextUoW")]IUnitOfWorkFactory unitOfWorkFactory,
-            IProfileScoreService profileScoreService)
+            IProfileScoreRepository profileScoreService)
         {
             m_unitOfWorkFactory = unitOfWorkFactory;
             m_ProfileScoreService = profileScoreService;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.BLL.Interface.Underlying;
@@ -14,14 +14,14 @@ namespace Dalrilin.Valas.BLL.Underlying
     public class ScoringProfileService : PagingService, IScoringProfileService
     {
         private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IScoringProfileService m_RateInputRepository;
+        private readonly IScoringProfileRepository m_RateInputRepository;
 
         /// <summary>
         /// Unity resolves the named "ValasContextUoW" factory, so commits land in that context.
         /// </summary>
         public ScoringProfileService(
              [Dependency("ValasContextUoW")]IUnitOfWorkFactory unitOfWorkFactory,
-             IScoringProfileService _RateInputRepository)
+             IScoringProfileRepository _RateInputRepository)
         {
             m_unitOfWorkFactory = unitOfWorkFactory;
             m_RateInputRepository = _RateInputRepository;
