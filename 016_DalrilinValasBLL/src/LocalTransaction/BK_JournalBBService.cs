@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;

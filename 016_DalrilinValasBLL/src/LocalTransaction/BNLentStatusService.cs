@@ -8,7 +8,7 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 
 using Inf = Dalrilin.Valas.BLL.Interface.LocalTransaction;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

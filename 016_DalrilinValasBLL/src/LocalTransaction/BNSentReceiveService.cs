@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;

@@ -7,7 +7,7 @@ using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Exception;
 using System.ComponentModel.DataAnnotations;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DomainModel;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction

@@ -1,6 +1,6 @@
 using System.Linq.Expressions;
 using Dalrilin.BLL;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;

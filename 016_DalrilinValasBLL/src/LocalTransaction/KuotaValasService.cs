@@ -7,7 +7,7 @@ using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System.ComponentModel.DataAnnotations;
 using Dalrilin.Exception;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

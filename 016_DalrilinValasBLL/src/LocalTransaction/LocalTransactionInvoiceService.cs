@@ -1,12 +1,10 @@
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.Repositories;
-using Dalrilin.Valas.BLL.Interface;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
-using Microsoft.Practices.Unity;
-using Dalrilin.LangResource.LocAssemblyValas.LocClassValasMSB;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

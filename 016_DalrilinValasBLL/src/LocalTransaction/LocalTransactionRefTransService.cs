@@ -5,7 +5,7 @@ using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Exception;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.BLL;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.ComponentModel.DataAnnotations;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using System;

@@ -1,11 +1,10 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Exception;
-using Dalrilin.BLL.Interface;
 using System.Globalization;
 
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;

@@ -1,9 +1,8 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Collections.Generic;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Exception;
-using Dalrilin.BLL.Interface;
 
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;

@@ -1,17 +1,15 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Exception;
-using Dalrilin.BLL.Interface;
 
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using System.ComponentModel.DataAnnotations;
-using LangResource;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.BLL;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;

@@ -4,10 +4,8 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Exception;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
-using Dalrilin.Valas.BLL.Interface;
 using System.ComponentModel.DataAnnotations;
-using Microsoft.Practices.Unity;
-using Dalrilin.LangResource.LocAssemblyValas.LocClassValasMSB;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel;

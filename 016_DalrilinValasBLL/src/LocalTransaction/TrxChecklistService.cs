@@ -6,8 +6,7 @@ using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
 using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using Microsoft.Practices.Unity;
-using Dalrilin.LangResource.LocAssemblyValas.LocClassValasMSB;
+using Unity;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {

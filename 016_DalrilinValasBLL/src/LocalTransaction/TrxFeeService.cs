@@ -6,12 +6,10 @@ using Dalrilin.Valas.DomainModel.LocalTransaction;
 using Dalrilin.Exception;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Valas.DAL.Interface.LocalTransaction;
-using Dalrilin.Valas.BLL.Interface;
 using System.ComponentModel.DataAnnotations;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.DAL.Interface;
 using Dalrilin.DAL.Interface.Repositories;
-using Dalrilin.LangResource.LocAssemblyValas.LocClassValasMSB;
 
 namespace Dalrilin.Valas.BLL.LocalTransaction
 {
