@@ -8,13 +8,8 @@ using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Unity;
 using System.Data;
-using System.Data.SqlClient;
 using System.Data.Entity;
-using System.Net.Http.Headers;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Dalrilin.CommBus.ACCMT.DomainModel;
-using System.Data.OleDb;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans
 {

@@ -4,13 +4,8 @@ using Dalrilin.Valas.DAL.DBContext;
 using Dalrilin.Valas.DAL.Interface.InternationalTrans;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Unity;
-using System.Data.SqlClient;
 using System.Data.Entity;
-using System.Net.Http.Headers;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Dalrilin.CommBus.ACCMT.DomainModel;
-using System.Data.OleDb;
 
 namespace Dalrilin.Valas.DAL.InternationalTrans
 {
