@@ -19,6 +19,31 @@ namespace LangResource
             }
         }
 
+        public static string AccTypeCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("AccTypeCreateModel_AlreadyExist"); }
+        }
+
+        public static string CIFRegCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("CIFRegCreateModel_AlreadyExist"); }
+        }
+
+        public static string CounterPartCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("CounterPartCreateModel_AlreadyExist"); }
+        }
+
+        public static string CounterPartCreateModel_NotValidRange
+        {
+            get { return ResourceManager.GetString("CounterPartCreateModel_NotValidRange"); }
+        }
+
+        public static string CounterPartUpdateModel_NotValidRange
+        {
+            get { return ResourceManager.GetString("CounterPartUpdateModel_NotValidRange"); }
+        }
+
         public static string CustCreateModel_DuplicateId
         {
             get { return ResourceManager.GetString("CustCreateModel_DuplicateId"); }

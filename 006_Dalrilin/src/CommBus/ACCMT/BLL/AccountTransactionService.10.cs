@@ -1,4 +1,3 @@
-using LangResource.CommonResources;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -250,7 +249,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
         /// Returns the existing master account for this CIF, currency and account type. If none
         /// exists, it creates the account together with its system sub-account.
         /// </summary>
-        private Master_Account GetMasterAccount(CIF_Register CIFReg, string CurrCode, string AccTypeCode, string SubAccCode, int _RefType, string accname)
+        private Master_Account GetMasterAccount(CIF_Register CIFReg, string CurrCode, string AccTypeCode, string SubAccCode, int _RefType, string accname = "")
         {
             Master_Account rMasterAcc = m_MasterAccRepository.GetAccForAccountType(CIFReg.CIF_Number, CurrCode, AccTypeCode);
             if (rMasterAcc == null)

@@ -6,22 +6,15 @@ using Dalrilin.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.DomainModel;
-using Dalrilin.DomainModel.Transaction;
 using Dalrilin.DomainModel.User_Management;
-using Dalrilin.BLL.Helper;
 using Dalrilin.Exception;
 using LangResource;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.CommBus.KYC.DomainModel;
-using Dalrilin.CommBus.ACCMT.DomainModel.ReportModels;
-using Dalrilin.UnitOfWork;
-using Dalrilin.DomainModel.Acct_Closing;
-using Dalrilin.BLL.ACCMT_RRussia;
 using Dalrilin.Valas.DAL.Interface;
 using Dalrilin.Valas.DomainModel;
 
-using Microsoft.Practices.Unity;
-using Dalrilin.DomainModel.Balance;
+using Unity;
 using Dalrilin.DomainModel.Organization;
 
 namespace Dalrilin.CommBus.ACCMT.BLL

@@ -1,4 +1,3 @@
-using LangResource.Param;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -8,11 +7,10 @@ using Dalrilin.CommBus.KYC.DomainModel;
 using Dalrilin.DAL.Interface;
 using Dalrilin.DomainModel.Organization;
 using Dalrilin.DomainModel.User_Management;
-using Dalrilin.ExceptionClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.Valas.DAL.Interface;
 using Dalrilin.Valas.DomainModel.InternationalTrans;
 using System.Data;

@@ -12,11 +12,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
     /// Posts double-entry rows for overseas agent currency deals. Each method writes From/To row
     /// pairs under one new entry number and commits them in one unit of work.
     /// </summary>
-    public class AccountTransactionService : PagingService, IAccountTransService
+    public partial class AccountTransactionService : PagingService, IAccountTransService
     {
-        private readonly IAccountTransactionRepository m_ACCTransRepository;
-        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
 
         /// <summary>
         /// ACCHP_Trans is not used here. ACCHP_Base and its two currency accounts must be non-null;

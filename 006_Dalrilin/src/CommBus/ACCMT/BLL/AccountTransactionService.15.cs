@@ -3,9 +3,8 @@ using System.Data;
 using System.Collections.Generic;
 using Dalrilin.BLL;
 using Dalrilin.DAL.Interface.UnitOfWork;
-using Dalrilin.DAL.Interface.DAO;
 using Dalrilin.DomainModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 
 namespace Dalrilin.CommBus.ACCMT.BLL
@@ -17,7 +16,6 @@ namespace Dalrilin.CommBus.ACCMT.BLL
     using Dalrilin.CommBus.ACCMT.DomainModel;
     using Dalrilin.CommBus.ACCMT.DAL.Interface;
     using Dalrilin.DAL.Interface.Repositories;
-    using LangResource = Dalrilin.CommBus.ACCMT.BLL.Resources.LanguageResource;
 
     #endregion
 

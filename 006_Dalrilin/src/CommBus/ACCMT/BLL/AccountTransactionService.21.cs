@@ -16,7 +16,6 @@ using Dalrilin.Valas.DomainModel.InternationalTrans;
 using Dalrilin.DomainModel.Organization;
 using System.Data.SqlClient;
 using System.Data;
-using static Dalrilin.CommBus.ACCMT.DAL.Interface.IAccTransRepository;
 
 namespace Dalrilin.CommBus.ACCMT.BLL
 {

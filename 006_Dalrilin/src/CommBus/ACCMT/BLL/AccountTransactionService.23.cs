@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -11,8 +11,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Transactions;
 using Dalrilin.DomainModel.Organization;
-using Dalrilin.CommBus.ACCMT.DomainModel.ACCMTReport;
-using LangResource = resources.commbusaccmt.Resources;
 using Dalrilin.DomainModel;
 using Dalrilin.Exception;
 using System.Data;

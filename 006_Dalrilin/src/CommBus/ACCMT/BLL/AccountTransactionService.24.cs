@@ -1,5 +1,4 @@
-using Microsoft.Practices.ObjectBuilder2;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -12,9 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Dalrilin.CommBus.ACCMT.DomainModel.Constanta;
-using Dalrilin.DomainModel.UserAccess;
-using Dalrilin.DomainModel.Constanta;
 
 namespace Dalrilin.CommBus.ACCMT.BLL
 {

@@ -1,11 +1,10 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.DAL.Interface;
-using Dalrilin.DAL.Interface.Administration;
 using Dalrilin.Exception;
 using Dalrilin.DomainModel;
 using LangResource;
@@ -15,7 +14,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using Dalrilin.DomainModel.Security;
 using Dalrilin.Valas.DAL.Interface;
 using Dalrilin.DomainModel.Organization;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LangResource.Lang;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -19,17 +18,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
     /// entries through numeric statuses. Sending turns status 3 into 4; receiving turns status 2
     /// into 1.
     /// </summary>
-    public class AccountTransactionService : PagingService, IAccountTransService
+    public partial class AccountTransactionService : PagingService, IAccountTransService
     {
-        #region member
-
-        private readonly IAccountTransactionRepository m_ACCTransRepository;
-        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
-        private readonly ISubAccountTypeRepository m_SubAccTypeRepository;
-
-        #endregion member
-
         #region call from within office (dropping/penerimaan/penyerahan) valas in to idr
 
         /// <summary>

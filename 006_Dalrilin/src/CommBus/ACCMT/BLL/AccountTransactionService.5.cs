@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
-using Dalrilin.DAL.Interface.QueryObjectSupport;
 using Dalrilin.BLL;
 
 namespace Dalrilin.CommBus.ACCMT.BLL

@@ -5,7 +5,6 @@ using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.Exception;
 using Dalrilin.DAL.Interface.Repositories;
 using Dalrilin.BLL;
-using lang = global::LangResource.LangResourceDashboard.LangResourceDashboard;
 
 
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
@@ -19,11 +18,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
     /// method writes all of its rows under one book transaction number and calls Commit once, at
     /// the end.
     /// </summary>
-    public class AccountTransactionService : PagingService, IAccountTransService
+    public partial class AccountTransactionService : PagingService, IAccountTransService
     {
-        private readonly IAccountTransactionRepository m_ACCTransRepository;
-        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
 
         public void Trans_PaymentReceiveTransfer(Pairing_Master_Account AccHPIDR, Pairing_Master_Account AccBA, string namaoffice, string namacust, string trxcode, string kodeOffice)
         {

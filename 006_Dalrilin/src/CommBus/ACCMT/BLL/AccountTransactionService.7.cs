@@ -529,7 +529,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
                     m_ACCTransRepository.Create(t_acc1);
 
-                    Account_Transaction t_acc2 = new Account_Transaction()
+                    Account_Transaction t_acc2Real = new Account_Transaction()
                     {
                         AccTrans_No = accTransNo.AccTrans_No,
                         MS_Account = acc.Account_Currency_To,
@@ -547,7 +547,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         RefOfficeCode = kodeOffice
                     };
 
-                    m_ACCTransRepository.Create(t_acc2);
+                    m_ACCTransRepository.Create(t_acc2Real);
                 }
                 else
                 {

@@ -2,7 +2,6 @@ using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.DomainModel;
-using Dalrilin.DAL.Interface.Exceptions;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;

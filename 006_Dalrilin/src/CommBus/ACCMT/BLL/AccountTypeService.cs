@@ -24,7 +24,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
         /// Unity injects the unit-of-work factory registered under the name "ACCMTContextUoW", not
         /// the default registration.
         /// </summary>
-        public AccountTypeService(IAccountTypeRepository AccTypeRepository, [Microsoft.Practices.Unity.Dependency("ACCMTContextUoW")] IUnitOfWorkFactory unitOfWorkFactory)
+        public AccountTypeService(IAccountTypeRepository AccTypeRepository, [Unity.Dependency("ACCMTContextUoW")] IUnitOfWorkFactory unitOfWorkFactory)
         {
             this.m_ACCTypeRepository = AccTypeRepository;
 

@@ -21,7 +21,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
         #region CONSTRUCTOR
 
-        public BookTransNoService(IBook_AccTrans_NoRepository BookAccTransNoRepository, [Microsoft.Practices.Unity.Dependency("ACCMTContextUoW")] IUnitOfWorkFactory unitOfWorkFactory)
+        public BookTransNoService(IBook_AccTrans_NoRepository BookAccTransNoRepository, [Unity.Dependency("ACCMTContextUoW")] IUnitOfWorkFactory unitOfWorkFactory)
         {
             this.m_BookAccTransNoRepository = BookAccTransNoRepository;
 

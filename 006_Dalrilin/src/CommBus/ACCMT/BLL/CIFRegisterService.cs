@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using LangResource;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LangResource;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface.Repositories;

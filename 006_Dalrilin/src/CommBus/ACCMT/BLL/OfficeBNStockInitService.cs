@@ -1,7 +1,7 @@
 using Dalrilin.DAL.Interface.UnitOfWork;
 using System;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.DAL.Interface.Repositories.Organization;

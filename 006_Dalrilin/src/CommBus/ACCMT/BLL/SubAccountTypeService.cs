@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalrilin.Exception;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using LangResource;
 using System.ComponentModel.DataAnnotations;

@@ -7,7 +7,7 @@ using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.DAL.Interface.UnitOfWork;
 using Dalrilin.CommBus.KYC.DAL.Interface;
 using Dalrilin.Valas.DAL.Interface;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using System.Data;
 
@@ -17,11 +17,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
     /// Each public method books one control number through IBookAccTransNoService. Every posting it
     /// writes carries that AccTrans_No, so all rows of one call form one batch.
     /// </summary>
-    public class AccountTransactionService : PagingService, IAccountTransService
+    public partial class AccountTransactionService : PagingService, IAccountTransService
     {
-        private readonly IAccountTransactionRepository m_ACCTransRepository;
-        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
 
         /// <summary>
         /// Books one from/to pair per list element, all under a single control number and committed

@@ -16,15 +16,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 	/// <summary>
 	/// Service class for account transactions
 	/// </summary>
-	public class AccountTransactionService : PagingService, IAccountTransService
+	public partial class AccountTransactionService : PagingService, IAccountTransService
 	{
-		#region Private Field(s)
-
-		private readonly IAccountTransactionRepository m_ACCTransRepository = null;
-		private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
-		#endregion
-
         /// <summary>
         /// Posts an overseas-agent collection as three rows under one booked number. The ACCBN
         /// to-side row is written first, then both ACCHP sides. IsVoid only changes the description

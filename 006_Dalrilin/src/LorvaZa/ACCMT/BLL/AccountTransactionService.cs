@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalrilin.BLL;
 using Dalrilin.CommBus.ACCMT.BLL.Interface;
 using Dalrilin.CommBus.ACCMT.DAL.Interface;
@@ -10,11 +10,8 @@ using System.Collections.Generic;
 
 namespace Dalrilin.CommBus.ACCMT.BLL
 {
-    public class AccountTransactionService : PagingService, IAccountTransService
+    public partial class AccountTransactionService : PagingService, IAccountTransService
     {
-        private readonly IAccountTransactionRepository m_ACCTransRepository;
-        private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
-        private readonly IBookAccTransNoService m_BookAccTransService;
         /// <summary>
         /// Books one sale or purchase of foreign currency as two mirrored journal lines. Both lines
         /// share one booked transaction number and one batch index, and both are committed together
