@@ -19,7 +19,31 @@ namespace LangResource
             }
         }
 
-<<<<<<< HEAD
+        public static string AccTypeCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("AccTypeCreateModel_AlreadyExist"); }
+        }
+
+        public static string CIFRegCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("CIFRegCreateModel_AlreadyExist"); }
+        }
+
+        public static string CounterPartCreateModel_AlreadyExist
+        {
+            get { return ResourceManager.GetString("CounterPartCreateModel_AlreadyExist"); }
+        }
+
+        public static string CounterPartCreateModel_NotValidRange
+        {
+            get { return ResourceManager.GetString("CounterPartCreateModel_NotValidRange"); }
+        }
+
+        public static string CounterPartUpdateModel_NotValidRange
+        {
+            get { return ResourceManager.GetString("CounterPartUpdateModel_NotValidRange"); }
+        }
+
         public static string CurrRateCreateModel_BankNoteInvalid
         {
             get { return ResourceManager.GetString("CurrRateCreateModel_BankNoteInvalid"); }
@@ -48,31 +72,6 @@ namespace LangResource
         public static string CurrRateUpdateModel_DifferentRate
         {
             get { return ResourceManager.GetString("CurrRateUpdateModel_DifferentRate"); }
-=======
-        public static string AccTypeCreateModel_AlreadyExist
-        {
-            get { return ResourceManager.GetString("AccTypeCreateModel_AlreadyExist"); }
-        }
-
-        public static string CIFRegCreateModel_AlreadyExist
-        {
-            get { return ResourceManager.GetString("CIFRegCreateModel_AlreadyExist"); }
-        }
-
-        public static string CounterPartCreateModel_AlreadyExist
-        {
-            get { return ResourceManager.GetString("CounterPartCreateModel_AlreadyExist"); }
-        }
-
-        public static string CounterPartCreateModel_NotValidRange
-        {
-            get { return ResourceManager.GetString("CounterPartCreateModel_NotValidRange"); }
-        }
-
-        public static string CounterPartUpdateModel_NotValidRange
-        {
-            get { return ResourceManager.GetString("CounterPartUpdateModel_NotValidRange"); }
->>>>>>> 4c47b11
         }
 
         public static string CustCreateModel_DuplicateId
