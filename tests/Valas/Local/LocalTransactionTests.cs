@@ -51,7 +51,7 @@ namespace Dalrilin.Tests.Valas.Local
                 string office = LocalValas.NewCode(6);
                 TrxLocalH none = null, sell = Deal(TrxLocalH.TRX_TYPE_CODE_SELL, office);
                 valas.Local.CreateNewDealing(ref none, ref sell, false, true, 1, null, LocalValas.NewCode(20));
-                var notes = valas.SentRecv.CreateNewSentBankNotes(SentReceiveTests.Notes(sell.TrxLocalHId), 9, 1, DateTime.Now);
+                var notes = valas.SentRecv.CreateNewSentBankNotes(BankNoteTests.Notes(sell.TrxLocalHId), 9, 1, DateTime.Now);
 
                 var taken = valas.Local.GetMyPrepareWeSell(sell.TrxLocalHId, 41, office, notes.Id);
                 Assert.Equal(new long[] { 2, 41, 2, 41 }, new long[] { taken.TrxLocalHStatus.PrepValasStat, taken.TrxLocalHStatus.PrepValasOpenBy,
