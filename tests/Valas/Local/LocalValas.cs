@@ -7,6 +7,8 @@ using Dalrilin.DAL.Repositories.General;
 using Dalrilin.DAL.UnitOfWork;
 using Dalrilin.Exception;
 using Dalrilin.Valas.BLL.Interface;
+using Dalrilin.Valas.BLL.Interface.InternationalTrans;
+using Dalrilin.Valas.BLL.InternationalTrans;
 using Dalrilin.Valas.BLL.Interface.LocalTransaction;
 using Dalrilin.Valas.BLL.LocalTransaction;
 using Dalrilin.Valas.DAL.CurrencyRate;
@@ -21,7 +23,8 @@ namespace Dalrilin.Tests.Valas.Local
     /// The local-transaction services of one request, joined as UnityConfigurator joins them:
     /// every Valas repository and the "ValasContextUoW" unit of work on one ValasContext (the
     /// stand-in's Valas database); LockingLimitService reads general settings from AMContext and
-    /// the gross-profit summary reads ACCMT repositories on ACCMTContext.
+    /// the gross-profit summary reads ACCMT repositories on ACCMTContext. The remittance services
+    /// (InternationalTrans) are joined the same way.
     /// </summary>
     public sealed class LocalValas : IDisposable
     {
@@ -91,6 +94,14 @@ namespace Dalrilin.Tests.Valas.Local
             new HistCurrRateUpdHRepository(Context), new AccountTransactionRepository(accmt.Value), new OfficeBNStockInitRepository(accmt.Value),
             LocalRepo, SentRecvRepo, new BNOfcTransRepository(Context), new Trx_Remitance_Repository(Context),
             new SummaryCurrRate_Repository(Context), new EODGrossProfitRepository(Context), new HistCurrRateUpdHRepository(Context));
+
+        private Trx_Remitance_Repository RemitanceRepo => new Trx_Remitance_Repository(Context);
+        public ITrx_RemitanceService Remitance => new Trx_RemitanceService(uow, RemitanceRepo);
+        public ITrx_RemitanceDService RemitanceD => new Trx_RemitanceDService(uow, new Trx_RemitanceD_Repository(Context));
+        public ITrx_RemitanceExecutionService RemitanceExec => new Trx_RemitanceExecutionService(uow, new Trx_RemitanceExecution_Repository(Context), RemitanceRepo);
+        public ITrx_RemitanceExecutionYYService RemitanceExecYY => new Trx_RemitanceExecutionYYService(uow, new Trx_RemitanceExecution_YY_Repository(Context), RemitanceRepo);
+        public ITrx_RemitanceExecutionRequestService RemitanceRequest => new Trx_RemitanceExecutionRequestService(uow, new Trx_Remitance_Request_Repository(Context));
+        public ITrx_RemitanceSlipService RemitanceSlip => new Trx_RemitanceSlipService(uow, RemitanceRepo, new Trx_Remitance_Slip_Repository(Context));
 
         /// <summary>A value no earlier test of the run has used (the database lives for the run).</summary>
         public static string NewCode(int length = 8)
