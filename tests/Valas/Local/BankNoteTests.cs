@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Dalrilin.Tests.Valas.Local
 {
-    [Collection(LocalValas.Collection)]
     public class BankNoteTests
     {
         internal static TrxBN_SentReceive Notes(long parentId, long officeId = 1)

@@ -9,7 +9,6 @@ using Xunit;
 
 namespace Dalrilin.Tests.Valas.Local
 {
-    [Collection(LocalValas.Collection)]
     public class JournalEodTests
     {
         /// <summary>A day no earlier test of the run has used, as yyyyMMdd.</summary>

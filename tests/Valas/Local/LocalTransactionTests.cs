@@ -8,7 +8,6 @@ using Xunit;
 
 namespace Dalrilin.Tests.Valas.Local
 {
-    [Collection(LocalValas.Collection)]
     public class LocalTransactionTests
     {
         internal static TrxLocalH Deal(string type, string office, decimal qty = 100, decimal rate = 15000)

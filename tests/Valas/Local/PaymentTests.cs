@@ -8,7 +8,6 @@ using Xunit;
 
 namespace Dalrilin.Tests.Valas.Local
 {
-    [Collection(LocalValas.Collection)]
     public class PaymentTests
     {
         [Fact]
