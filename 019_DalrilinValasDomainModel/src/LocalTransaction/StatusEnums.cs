@@ -39,11 +39,12 @@ namespace Dalrilin.Valas.DomainModel.LocalTransaction
     }
 
     /// <summary>
-    /// TrxBN_SentReceive.SentRecv_Type.
+    /// TrxBN_SentReceive.SentRecv_Type: BNSentReceiveService writes 1 for a sent record and 2 for
+    /// a received one.
     /// </summary>
     public enum BN_SENT_RECV_TYPE
     {
-        RECEIVE = 1
+        RECEIVE = 2
     }
 
     /// <summary>
