@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Dalrilin.CommBus.ACCMT.DAL;
 using Dalrilin.CommBus.KYC.BLL;
 using Dalrilin.CommBus.KYC.BLL.Interface;
 using Dalrilin.CommBus.KYC.DAL;
@@ -12,29 +13,32 @@ namespace Dalrilin.Tests.KYC
     /// <summary>
     /// The KYC services of one request, joined as UnityConfigurator joins them: every repository
     /// and the "KYCContextUoW" unit of work on one KYCContext (the stand-in's KYC database).
-    /// CustService and LogActivityUsersService also take office (AM) and ACCMT repositories that
-    /// the jobs tested here don't touch; ACCMT's data access is not in the build yet, so they get null.
+    /// CustService and LogActivityUsersService also take the ACCMT CIF register and counterpart
+    /// type repositories, here on an ACCMTContext, and the office (AM) repository, which the jobs
+    /// tested here don't touch, so it gets null.
     /// </summary>
     public sealed class Kyc : IDisposable
     {
         public readonly KYCContext Context;
+        private readonly ACCMTContext accmt;
         private readonly EFUnitOfWorkFactory unitOfWork;
 
         public Kyc()
         {
             TestDatabase.Use();
             Context = new KYCContext();
+            accmt = new ACCMTContext();
             unitOfWork = new EFUnitOfWorkFactory(Context);
         }
 
         public ICustService Cust => new CustService(new CustRepository(Context), new RefCustLevelRepository(Context),
-            null, null, null, new CustLogRepository(Context), unitOfWork);
+            null, new CIFRegisterRepository(accmt), new CounterPartTypeRepository(accmt), new CustLogRepository(Context), unitOfWork);
         public ICustEmpService CustEmp => new CustEmpService(new CustEmpRepository(Context), unitOfWork, Cust);
         public ICustBankAccService CustBankAcc => new CustBankAccService(new CustBankAccRepository(Context), unitOfWork);
         public ICustViewLogService CustViewLog => new CustViewLogService(new CustViewLogRepository(Context), unitOfWork);
         public ICustDTTOTService CustDTTOT => new CustDTTOTService(new CustDTTOTRepository(Context), unitOfWork);
         public ILogActivityUsersService LogActivityUsers => new LogActivityUsersService(new LogActivityUsersRepository(Context),
-            new RefCustLevelRepository(Context), null, null, null, unitOfWork);
+            new RefCustLevelRepository(Context), null, new CIFRegisterRepository(accmt), new CounterPartTypeRepository(accmt), unitOfWork);
         public IRefCustLevelService RefCustLevel => new RefCustLevelService(new RefCustLevelRepository(Context), unitOfWork);
         public ICustAgentService CustAgent => new CustAgentService(new CustAgentRepository(Context), new RefCustLevelRepository(Context), unitOfWork);
         public ICustAgentEmployeeService CustAgentEmployee => new CustAgentEmployeeService(new CustAgentEmployeeRepository(Context), unitOfWork, CustAgent);
@@ -56,6 +60,7 @@ namespace Dalrilin.Tests.KYC
         public void Dispose()
         {
             Context.Dispose();
+            accmt.Dispose();
         }
     }
 }

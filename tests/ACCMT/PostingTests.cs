@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Dalrilin.CommBus.ACCMT.DAL;
+using Dalrilin.CommBus.ACCMT.DomainModel;
+using Dalrilin.DAL.DBContext;
+using Dalrilin.Tests.KYC;
+using Xunit;
+
+namespace Dalrilin.Tests.ACCMT
+{
+    [Collection("ACCMT")]
+    public class PostingTests
+    {
+        [Fact]
+        public void Booking_numbers_run_per_transaction_code()
+        {
+            using (var accmt = new Accmt())
+            {
+                string code = "TRX" + Kyc.NewId();
+                Assert.Equal(1, accmt.BookTransNo.CreateNewBookTransNo(code, Guid.NewGuid()).AccTrans_No);
+                var ticket = Guid.NewGuid();
+                Assert.Equal(2, accmt.BookTransNo.CreateNewBookTransNo(code, ticket).AccTrans_No);
+                Assert.Equal(1, accmt.BookTransNo.CreateNewBookTransNo(code + "B", Guid.NewGuid()).AccTrans_No);
+
+                accmt.BookTransNo.DeleteBookTransNo(ticket);
+                Assert.Equal(2, accmt.BookTransNo.CreateNewBookTransNo(code, Guid.NewGuid()).AccTrans_No);
+            }
+        }
+
+        [Fact]
+        public void A_bank_note_sale_is_posted_handed_over_and_counted_in_the_office_stock()
+        {
+            using (var accmt = new Accmt())
+            {
+                var office = accmt.NewCif(Status_CP_Type.Office, "Kantor");
+                var customer = accmt.NewCif(Status_CP_Type.Customer, "Dewi");
+                var officeUsd = accmt.MasterAccount.GetMasterAccountForBankNote(office, "USD", "000", 2);
+                var customerUsd = accmt.MasterAccount.GetMasterAccountForBankNote(customer, "USD", "000", 1);
+                string officeCode = office.CounterPart.CP_Code, trx = "WS" + Kyc.NewId();
+                var sale = new Pairing_Master_Account { Account_Currency_From = customerUsd, Mutation_Account_From = 100, Account_Currency_To = officeUsd, Mutation_Account_To = -100 };
+
+                accmt.AccountTrans.Trans_WeSellBankNotes(new List<Pairing_Master_Account>(), new List<Pairing_Master_Account> { sale },
+                    new Pairing_Master_Account { AccNo_From = "" }, null, "Kantor", "Dewi", trx, officeCode);
+                Func<string> statuses = () => string.Join(" ", accmt.AccountTrans.GetAccTransactionByNumber(trx, 1)
+                    .OrderBy(t => t.MS_Account_Id == officeUsd.Id).Select(t => t.Mutation_Account.ToString("0") + ":" + t.Status));
+                // Balance, will-in and will-out figures of an account.
+                Func<Master_Account, string> figures = account =>
+                {
+                    var f = accmt.AccountTrans.GetMyOfficeStockNTransaction(account, "IDR");
+                    return string.Join(" ", new[] { f.Current_Balance, f.Will_In_Current_Balance, f.Will_Out_Current_Balance }.Select(d => d.ToString("0")));
+                };
+                Assert.Equal("100:2 -100:3", statuses());
+                Assert.Equal("0 100 0", figures(customerUsd));
+                Assert.Equal("-100 0 -100", figures(officeUsd));
+                Assert.Equal(-100, accmt.AccountTrans.GetStock_WithWillIn(new List<string> { "USD" }, officeCode, DateTime.Now).Single().CASH);
+
+                // The handover moves the customer's leg from will-in to in stock and the office's
+                // from will-out to out of stock; the office stock stays the same.
+                accmt.AccountTrans.Trans_WeSellPenyerahanBankNotes(new List<Pairing_Master_Account>(), new List<Pairing_Master_Account> { sale },
+                    "Kantor", "Dewi", trx, officeCode);
+                Assert.Equal("100:1 -100:4", statuses());
+                Assert.Equal("100 0 0", figures(customerUsd));
+                Assert.Equal("-100 0 0", figures(officeUsd));
+                Assert.Equal(-100, accmt.AccountTrans.GetStock_WithWillIn(new List<string> { "USD" }, officeCode, DateTime.Now).Single().CASH);
+            }
+        }
+
+        [Fact]
+        public void The_EOD_recap_of_a_day_gives_the_currencies_recapped_that_day()
+        {
+            using (var accmt = new Accmt())
+            {
+                // CreateEODRekapValas reads the last recap with a query the stand-in can't run
+                // (README), so the recaps are stored through the repository.
+                string office = "E" + Kyc.NewId().Substring(0, 6);
+                var repository = new EODRekapValasRepository(accmt.Context);
+                Action<string, DateTime, decimal> recap = (curr, day, value) => repository.Create(new EOD_RekapValas
+                {
+                    CIF_Number = "0000001", Curr_Code = curr, Office_Code = office, REKAP = value, LAST_REKAP = value,
+                    FormatDate_Rekap = day.ToString("yyyyMMdd"), FormatDate_LastRekap = day.ToString("yyyyMMdd"), DtmCrt = day, DtmUpd = day
+                });
+                recap("USD", DateTime.Today.AddDays(-2), 10);
+                recap("USD", DateTime.Today, 30);
+                recap("SGD", DateTime.Today.AddDays(-1), 7);
+                recap("IDR", DateTime.Today, 5000);
+                repository.Save();
+
+                Assert.Equal(new Dictionary<string, decimal> { { "USD", 30 } }, accmt.EODRekapValas.GetEODRekapValasByDate(DateTime.Today, office));
+                Assert.Equal(new Dictionary<string, decimal> { { "SGD", 7 } }, accmt.EODRekapValas.GetEODRekapValasByDate(DateTime.Today.AddDays(-1), office));
+            }
+        }
+
+        [Fact]
+        public void Office_opening_stock_goes_to_the_office_CIF_and_opening_assets_are_totalled()
+        {
+            using (var accmt = new Accmt())
+            using (var am = new AMContext())
+            {
+                var branch = accmt.NewCif(Status_CP_Type.Office, "Cabang");
+                string refCode = "INIT" + Kyc.NewId();
+                accmt.OfficeBNStockInit.CreateNewStock_Init(branch, "CIDENG", 250, DateTime.Today);
+                accmt.OfficeBNStockInit.CreateNewStock_Init_WithTransrefCode(branch, "CIDENG", 100, DateTime.Today, refCode);
+                Assert.Equal(350, accmt.OfficeBNStockInit.GetBalanceStock_Init(branch.CIF_Number));
+                Assert.Equal(100, accmt.OfficeBNStockInit.GetBankNoteStock_InitByRefCode(refCode).Balance);
+
+                // Once the office has its own CIF, opening stock of the office goes there.
+                var cideng = accmt.NewCif(Status_CP_Type.Office, "CIDENG HO", am.RefOffices.Single(o => o.OfficeCode == "CIDENG").RefOfficeId);
+                accmt.OfficeBNStockInit.CreateNewStock_Init(branch, "CIDENG", 40, DateTime.Today);
+                Assert.Equal(350, accmt.OfficeBNStockInit.GetBalanceStock_Init(branch.CIF_Number));
+                Assert.Equal(40, accmt.OfficeBNStockInit.GetBalanceStock_Init(cideng.CIF_Number));
+
+                decimal total = accmt.OfficeAssetInit.GetTotalAsset();
+                var asset = new OfficeAsset_Init { CurrCode = "USD", Qty = 10, Rate_US = 1, Total_US = 10, IsActive = true };
+                accmt.OfficeAssetInit.CreateNewAsset_Init(asset);
+                accmt.OfficeAssetInit.CreateNewAsset_Init(new OfficeAsset_Init { CurrCode = "SGD", Qty = 5, Rate_US = 0.7m, Total_US = 3.5m, IsActive = false });
+                asset.Total_US = 25;
+                accmt.OfficeAssetInit.UpdateAsset(asset);
+                Assert.Equal(total + 25, accmt.OfficeAssetInit.GetTotalAsset());
+                Assert.DoesNotContain(accmt.OfficeAssetInit.GetAssetAllList(), a => a.CurrCode == "SGD");
+
+                accmt.OfficeAssetInit.DeleteAsset(asset);
+                Assert.Equal(total, accmt.OfficeAssetInit.GetTotalAsset());
+            }
+        }
+    }
+}
