@@ -13,8 +13,7 @@ namespace Dalrilin.Tests
     {
         public HttpRequestScope()
         {
-            // Under Mono an HttpContext hides the test config file from ConfigurationManager, so
-            // EF reads it first.
+            // The SQLite stand-in is registered before the first context.
             TestDatabase.Use();
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
             AppDomain.CurrentDomain.SetData(".appVPath", "/");

@@ -1,7 +1,4 @@
 using System;
-using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
-using System.Data.Entity.Infrastructure.DependencyResolution;
 using System.IO;
 using Dalrilin.Stubs.SQLite;
 
@@ -23,10 +20,6 @@ namespace Dalrilin.Tests
                 File.Delete(file);
             }
             SQLiteStandIn.Register();
-
-            // EF reads its configuration now: under Mono, once a test has made an HttpContext,
-            // ConfigurationManager no longer sees this assembly's config file.
-            DbConfiguration.DependencyResolver.GetService<IDbProviderFactoryResolver>();
         }
 
         public static void Use()
