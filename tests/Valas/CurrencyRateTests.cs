@@ -74,6 +74,18 @@ namespace Dalrilin.Tests.Valas
         }
 
         [Fact]
+        public void The_last_rate_snapshot_by_date_is_the_newest_one_written()
+        {
+            using (var r = new ValasRequest())
+            {
+                r.HistCurrRateUpdH.CreateHistCurrRate(new List<CurrRate> { Rate("USD", "IDR", 111, 112, 111, 112) });
+                System.Threading.Thread.Sleep(20);
+                r.HistCurrRateUpdH.CreateHistCurrRate(new List<CurrRate> { Rate("USD", "IDR", 222, 223, 222, 223) });
+                Assert.Equal(222, r.HistCurrRateUpdH.GetLastHistCurrRateUpdHAllListByDate(DateTime.Now).HistCurrRates.Single().BankNoteBuy);
+            }
+        }
+
+        [Fact]
         public void A_currency_waits_for_its_TT_update_once_a_day_until_it_is_removed()
         {
             using (var r = new ValasRequest())
