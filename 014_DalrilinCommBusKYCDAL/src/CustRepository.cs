@@ -125,7 +125,7 @@ namespace Dalrilin.CommBus.KYC.DAL
                       ? context.Custs.Where(x => x.IsVerified == true 
                                                 && x.IsBlocked.Equals(IsActive)
                                                 && (x.CustName.Contains(custname)
-                                                    || x.CustName.Contains(nickname))).ToList()
+                                                    || x.Nickname.Contains(nickname))).ToList()
                       : new List<Cust>();
             return list;
         }
@@ -140,7 +140,7 @@ namespace Dalrilin.CommBus.KYC.DAL
             list = context.Custs != null
                       ? context.Custs.Where(x => x.IsVerified == true
                                                 && (x.CustName.Contains(custname)
-                                                    || x.CustName.Contains(nickname))).ToList()
+                                                    || x.Nickname.Contains(nickname))).ToList()
                       : new List<Cust>();
             return list;
         }

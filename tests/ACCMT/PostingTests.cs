@@ -56,9 +56,17 @@ namespace Dalrilin.Tests.ACCMT
                 Assert.Equal(-100, accmt.AccountTrans.GetStock_WithWillIn(new List<string> { "USD" }, officeCode, DateTime.Now).Single().CASH);
 
                 // The handover moves the customer's leg from will-in to in stock and the office's
-                // from will-out to out of stock; the office stock stays the same.
-                accmt.AccountTrans.Trans_WeSellPenyerahanBankNotes(new List<Pairing_Master_Account>(), new List<Pairing_Master_Account> { sale },
+                // from will-out to out of stock; the office stock stays the same. Its H/P legs
+                // each name the other's account and CIF as counterpart.
+                var officeHP = accmt.MasterAccount.GetMasterAccountForHutangPiutang(office, "IDR", "000", 2);
+                var customerHP = accmt.MasterAccount.GetMasterAccountForHutangPiutang(customer, "IDR", "000", 1);
+                var hp = new Pairing_Master_Account { Account_Currency_From = officeHP, Mutation_Account_From = 1500000, Account_Currency_To = customerHP, Mutation_Account_To = -1500000 };
+                accmt.AccountTrans.Trans_WeSellPenyerahanBankNotes(new List<Pairing_Master_Account> { hp }, new List<Pairing_Master_Account> { sale },
                     "Kantor", "Dewi", trx, officeCode);
+                Assert.Equal(new[] { officeHP.Id + ">" + customerHP.Id + " " + office.CIF_Number + ">" + customer.CIF_Number,
+                    customerHP.Id + ">" + officeHP.Id + " " + customer.CIF_Number + ">" + office.CIF_Number },
+                    accmt.Context.Account_Transactions.Where(t => t.RefTrans_Code == trx && (t.MS_Account_Id == officeHP.Id || t.MS_Account_Id == customerHP.Id)).OrderBy(t => t.Id).ToList()
+                    .Select(t => t.MS_Account_Id + ">" + t.MS_AccountTo_Id + " " + t.CIFNumberFrom + ">" + t.CIFNumberTo));
                 Assert.Equal("100:1 -100:4", statuses());
                 Assert.Equal("100 0 0", figures(customerUsd));
                 Assert.Equal("-100 0 0", figures(officeUsd));

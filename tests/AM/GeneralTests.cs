@@ -35,6 +35,11 @@ namespace Dalrilin.Tests.AM
                 lov.Save();
                 Assert.Equal(new[] { "F", "M" }, lov.GetActiveItems("GEN_SEX").Keys.OrderBy(k => k));
                 Assert.Equal("Woman", lov.GetItems("GEN_SEX")["F"]);
+                lov.Deactivate("GEN_SEX", "M");
+                lov.Deactivate("GEN_SEX");
+                lov.Save();
+                Assert.Equal(new[] { "F" }, lov.GetActiveItems("GEN_SEX").Keys);
+                Assert.False(lov.FindByCode("GEN_SEX").IsActive);
 
                 var types = new RefMasterTypeRepository(context);
                 var masters = new RefMasterRepository(context);

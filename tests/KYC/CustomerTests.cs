@@ -66,6 +66,23 @@ namespace Dalrilin.Tests.KYC
         }
 
         [Fact]
+        public void A_verified_customer_is_found_by_its_nickname()
+        {
+            using (var kyc = new Kyc())
+            {
+                string nick = "Cak " + Kyc.NewId();
+                var cust = NewCust(Kyc.NewId());
+                cust.Nickname = nick;
+                kyc.Cust.CreateCust(cust);
+                cust.IsVerified = true;
+                kyc.Cust.UpdateCust(cust);
+
+                Assert.Contains(kyc.Cust.GetCustListByNameNNick(nick, nick, false), c => c.CustId == cust.CustId);
+                Assert.Contains(kyc.Cust.GetAllCustListByNameNNick(nick, nick), c => c.CustId == cust.CustId);
+            }
+        }
+
+        [Fact]
         public void Employment_refuses_a_second_holder_of_an_ID_and_any_employee_after_the_customer_holder()
         {
             using (var kyc = new Kyc())

@@ -68,7 +68,7 @@ namespace Dalrilin.Tests.Valas
                 Assert.Single(task.TaskAssignment_RouteFlights, x => x.Country_Code == "SG" && x.HasBoarding && x.HasLanding);
 
                 var checkIn = new Trx_CheckIn { Ref_TaskAssignmentId = id, TaskAssignment_Number = task.TaskAssignment_Number, Ref_Carrier_Id = carrier,
-                    ReqBy_UserId = 1, ReqBy_RoleId = 1, ReqBy_OfficeId = 1, DtmCrt = DateTime.Now,
+                    ReqBy_UserId = 1, ReqBy_RoleId = 1, ReqBy_OfficeId = 1,
                     TrxCheckInDetails = new List<Trx_CheckIn_D> { new Trx_CheckIn_D { CurrCode = "USD", QTY = 100, Recv_QTY = 100 } } };
                 r.CheckIn.CreateNewCheckIn(checkIn, task);
                 Assert.StartsWith("CH", checkIn.CheckIn_Number);
@@ -79,7 +79,7 @@ namespace Dalrilin.Tests.Valas
                 Assert.True(r.TaskAssignment.GetTaskAssignment(id).HasCarrierCheckIn);
                 Assert.Null(r.TaskAssignment.GetCheckOutTask(carrier));
                 Assert.Contains(r.CheckIn.GetCheckIn_AllListSearchByDate(DateTime.Today, DateTime.Today), c => c.Ref_Carrier_Id == carrier);
-                Assert.Contains(r.CheckInDetail.GetCheckInDetail_AllListSearchByDate(DateTime.Today, DateTime.Today.AddDays(1)),
+                Assert.Contains(r.CheckInDetail.GetCheckInDetail_AllListSearchByDate(DateTime.Today, DateTime.Today),
                     d => d.TrxCheckIn.Ref_Carrier_Id == carrier && d.QTY == 100);
                 r.TaskAssignment.CreateNewTaskAssignment(Assignment(carrier), Home);
             }

@@ -108,7 +108,7 @@ namespace Dalrilin.Tests.Valas
                 r.Remitance.CreateNewTransRemitance(order);
                 orderId = order.Id;
                 var detail = order.TrxRemitanceDetails.Single();
-                var exec = new Trx_Remitance_Execution_YY { TrxRemitanceD = detail, Remitance_Id = orderId, Exec_QTY = 30, Req_OfficeId = 1,
+                var exec = new Trx_Remitance_Execution_YY { TrxRemitanceD = detail, Remitance_Id = orderId, Exec_QTY = 30, Exec_FEE = 25000, Exec_FEE_Valas = 2, Req_OfficeId = 1,
                     Req_OfficeCode = "HO", Req_UserId = 1, Req_UserName = "user", Req_RoleId = 1, Req_RoleName = "role" };
                 r.RemitanceExecutionYY.CreateNewExecution(exec, 7, 8, 9);
                 execId = exec.Id;
@@ -116,6 +116,8 @@ namespace Dalrilin.Tests.Valas
             }
             using (var r = new ValasRequest())
             {
+                long detailId = r.RemitanceExecutionYY.GetTransExecution(execId).TrxRemitanceD.Id;
+                Assert.Equal(new[] { 25000m, 2m }, new[] { r.RemitanceExecutionYY.GetExecutedFeeRupiahById(detailId), r.RemitanceExecutionYY.GetExecutedFeeValasById(detailId) });
                 r.RemitanceExecutionYY.ConfirmOrder(execId, 7, 8, 9);
                 Assert.Equal(3, r.Remitance.GetTransRemitance(orderId).TrxRemitance_Status.Status);
                 r.RemitanceExecutionYY.UnConfirmOrder(execId);

@@ -34,8 +34,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
         }
 
         /// <summary>
-        /// The widened range and the midnight start computed here are not used; the query receives
-        /// dtfrom and dtto exactly as given.
+        /// Searches from midnight of dtfrom up to a day after dtto.
         /// </summary>
         public IList<Trx_CheckIn_D> GetCheckInDetail_AllListSearchByDate(DateTime dtfrom, DateTime dtto)
         {
@@ -47,7 +46,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                 tglfrom = (DateTime)dtfrom.Date;
             }
 
-            return m_CheckInRepository.GetCheckIn_D_AllListSearchByDate(dtfrom, dtto);
+            return m_CheckInRepository.GetCheckIn_D_AllListSearchByDate(tglfrom, tglto);
         }
     }
 }

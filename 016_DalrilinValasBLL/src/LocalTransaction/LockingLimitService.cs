@@ -82,9 +82,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                 Locking_Limit_Usage lockingLimit = new Locking_Limit_Usage();
                 lockingLimit.Tgl_Transaksi = TransDT;
                 lockingLimit.Locking_Limit_Set = lockLimitset;
-                // Every row takes its used amount from the first dictionary entry, whatever the
-                // index.
-                lockingLimit.Locking_Limit_Used = LockingLimitUsed.ElementAt(0).Value;
+                lockingLimit.Locking_Limit_Used = LockingLimitUsed.ElementAt(i).Value;
                 lockingLimit.ref_id = RefId;
                 lockingLimit.Office_Id = refofficeid;
                 lockingLimit.BaseCurrCode = "IDR"; 

@@ -114,7 +114,7 @@ namespace Dalrilin.Valas.DAL.InternationalTrans
         /// </summary>
         public decimal GetExecutedFeeRupiahById(long Id)
         {
-            var res = (from x in context.TrxRemitance_Execs
+            var res = (from x in context.Trx_Remitance_Execution_YY
                        where x.IsVoid == 0 && x.TrxRemitanceD.Id == Id
                        group x by x.TrxRemitanceD.Id into i
                        select new
@@ -129,7 +129,7 @@ namespace Dalrilin.Valas.DAL.InternationalTrans
         /// </summary>
         public decimal GetExecutedFeeValasById(long Id)
         {
-            var res = (from x in context.TrxRemitance_Execs
+            var res = (from x in context.Trx_Remitance_Execution_YY
                        where x.IsVoid == 0 && x.TrxRemitanceD.Id == Id
                        group x by x.TrxRemitanceD.Id into i
                        select new

@@ -96,10 +96,12 @@ namespace Dalrilin.Tests.Valas.Local
                 Assert.Equal(100, valas.Kuota.FindByRefId(buy.TrxLocalHId).QTY);
 
                 valas.AM.GeneralSettings.Add(new GeneralSetting { GsCode = office + "_IDRUSD_LOCK", GsValue = "1000,50" });
+                valas.AM.GeneralSettings.Add(new GeneralSetting { GsCode = office + "_IDRJPY_LOCK", GsValue = "1000000" });
                 valas.AM.SaveChanges();
                 long officeId = DateTime.Now.Ticks;
-                valas.LockingLimit.UsingLockLimit(DateTime.Today, new Dictionary<string, decimal> { { "USD", 300 } }, buy.TrxLocalHId, office, officeId);
+                valas.LockingLimit.UsingLockLimit(DateTime.Today, new Dictionary<string, decimal> { { "USD", 300 }, { "JPY", 50000 } }, buy.TrxLocalHId, office, officeId);
                 Assert.Equal(700.50m, valas.LockingLimit.getLastLockLimitByDate(DateTime.Today, "IDR", "USD", 0, officeId));
+                Assert.Equal(950000m, valas.LockingLimit.getLastLockLimitByDate(DateTime.Today, "IDR", "JPY", 0, officeId));
                 valas.LockingLimit.DeleteLockLimitByRefId(buy.TrxLocalHId);
                 Assert.Equal(5m, valas.LockingLimit.getLastLockLimitByDate(DateTime.Today, "IDR", "USD", 5, officeId));
             }

@@ -77,22 +77,28 @@ namespace Dalrilin.DAL.Repositories.General
 
         public void Deactivate(LOVItem Item)
         {
-            throw new NotImplementedException();
+            Item.IsActive = false;
+            ItemRepository.Update(Item);
         }
 
         public void Deactivate(LOV Lov)
         {
-            throw new NotImplementedException();
+            Lov.IsActive = false;
+            Update(Lov);
         }
 
         public void Deactivate(string Code)
         {
-            throw new NotImplementedException();
+            var lov = FindByCode(Code);
+            lov.IsActive = false;
+            Update(lov);
         }
 
         public void Deactivate(string Code, string ItemKey)
         {
-            throw new NotImplementedException();
+            var item = GetItem(Code, ItemKey);
+            item.IsActive = false;
+            ItemRepository.Update(item);
         }
 
         public void Delete(string Code)

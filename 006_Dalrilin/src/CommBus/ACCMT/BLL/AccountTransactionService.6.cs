@@ -419,9 +419,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                     Description = trxDesc,
                     OfficeCode = kodeOffice,
                     Trans_TypeCode = "002",
-                    MS_AccountTo_Id = i.Account_Currency_To.Id,
-                    CIFNumberFrom = i.Account_Currency_From.CIFNumber,
-                    CIFNumberTo = i.Account_Currency_To.CIFNumber,
+                    MS_AccountTo_Id = i.Account_Currency_From.Id,
+                    CIFNumberFrom = i.Account_Currency_To.CIFNumber,
+                    CIFNumberTo = i.Account_Currency_From.CIFNumber,
                     Trans_Index = acc_HP_from_guid.ToString(),
                     RefOfficeCode = kodeOffice
                 };
