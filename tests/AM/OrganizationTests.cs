@@ -30,7 +30,8 @@ namespace Dalrilin.Tests.AM
                 Assert.Empty(users.GetRefUserListByRole("NOROLE", office.RefOfficeId));
                 Assert.Same(user, users.GetRefUserListByOfficeId(office.RefOfficeId).Single());
                 Assert.Same(user, users.GetRefUserListByRoleCode("PRG").Single());
-                Assert.Same(user, users.GetRefUserListByRole2("PRG", 0, 0).Single());
+                Assert.Same(user, users.GetRefUserListByRole2("PRG", office.RefOfficeId + 100, office.RefOfficeId).Single());
+                Assert.Empty(users.GetRefUserListByRole2("PRG", 0, office.RefOfficeId + 100));
                 Assert.Same(user, users.GetRefUserListByUserIdList(new List<long> { user.RefUserId }).Single());
                 Assert.Empty(users.GetRefUserListByUserIdList(new List<long>()));
                 var userRow = AmData.Rows(users.GetRefUserList()).Single(r => (string)r["UserName"] == "user1");

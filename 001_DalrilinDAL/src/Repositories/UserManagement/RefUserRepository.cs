@@ -78,12 +78,13 @@ namespace Dalrilin.DAL.Repositories.UserManagement
         }
 
         /// <summary>
-        /// Only the role code filters the result; both office id arguments are ignored.
+        /// A user matches when it holds the role and its employee is linked to either office.
         /// </summary>
         public IList<RefUser> GetRefUserListByRole2(string _rolecode, long _officeId1, long _officeId2)
         {
             IQueryable<RefUser> query = context.RefUsers;
             query = query.Where(u => u.RefRoles.Any(x => x.RoleCode == _rolecode));
+            query = query.Where(u => u.RefEmp.RefOffices.Any(x => x.RefOfficeId == _officeId1 || x.RefOfficeId == _officeId2));
             List<RefUser> q = query.ToList();
             return q;
         }
