@@ -30,6 +30,8 @@ namespace Dalrilin.Portal.Security
             else
             {
                 HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, str);
+                cookie.HttpOnly = true;
+                cookie.Secure = FormsAuthentication.RequireSSL;
                 // The cookie expiry follows the ticket, so it is persistent even when
                 // createPersistentCookie is false.
                 cookie.Expires = ticket.Expiration;

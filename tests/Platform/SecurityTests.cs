@@ -49,6 +49,7 @@ namespace Dalrilin.Tests.Platform
                 Assert.Equal("/app", ticket.CookiePath);
                 Assert.False(ticket.IsPersistent);
                 Assert.Equal(ticket.Expiration, cookie.Expires);
+                Assert.True(cookie.HttpOnly);
                 Assert.InRange(ticket.Expiration - ticket.IssueDate, FormsAuthentication.Timeout, FormsAuthentication.Timeout.Add(TimeSpan.FromSeconds(1)));
             }
         }
