@@ -134,9 +134,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         }
                         if (hasilcptype.Contains("005") || hasilcptype.Contains("006"))
                         {
-                            // Only type 005 ids are collected here, although the guard also admits
-                            // 006.
-                            List<long> tempcp = cptype.Where(x => x.CounterPart_Type.CounterPartType_Code == "005").Select(x => x.Id).ToList();
+                            List<long> tempcp = cptype.Where(x => x.CounterPart_Type.CounterPartType_Code == "005" || x.CounterPart_Type.CounterPartType_Code == "006").Select(x => x.Id).ToList();
                             List<long> tempccif = hasilcif.Where(x => tempcp.Contains(x.Counter_Part_Id)).Select(x => (long)x.Ref_Id).ToList();
                             users = m_RefUserRepository.GetRefUserListByUserIdList(tempccif);
                         }
@@ -275,7 +273,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         }
                         if (hasilcptype.Contains("005") || hasilcptype.Contains("006"))
                         {
-                            List<long> tempcp = cptype.Where(x => x.CounterPart_Type.CounterPartType_Code == "005").Select(x => x.Id).ToList();
+                            List<long> tempcp = cptype.Where(x => x.CounterPart_Type.CounterPartType_Code == "005" || x.CounterPart_Type.CounterPartType_Code == "006").Select(x => x.Id).ToList();
                             List<long> tempccif = hasilcif.Where(x => tempcp.Contains(x.Counter_Part_Id)).Select(x => (long)x.Ref_Id).ToList();
                             users = m_RefUserRepository.GetRefUserListByUserIdList(tempccif);
                         }
@@ -404,7 +402,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                                 {
                                     foreach (var numbernull in nullcif)
                                     {
-                                        var dataresult = datacif.Single(s => s == numbernull);
+                                        var dataresult = datacif.FirstOrDefault(s => s == numbernull);
                                         if (dataresult != "")
                                             datacif.Add(numbernull);
                                     }
@@ -469,10 +467,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         if (DetailRangerBN.Count > 0)
                         {
                             List<string> datacif = new List<string>();
-                            // Rangers are grouped by sender CIF, while the balance below sums by
-                            // receiver CIF. A ranger row only carries a balance when the two
-                            // match.
-                            datacif = DetailRangerBN.GroupBy(x => x.CIFNumberFrom).Select(x => x.Key).ToList();
+                            datacif = DetailRangerBN.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             List<string> nullcif = DetailRangerBN.Where(x => x.MS_AccountTo_Id == null || x.CIFNumberTo == "").GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             if (datacif.Count > 0)
                             {
@@ -482,7 +477,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                                     {
                                         foreach (var numbernull in nullcif)
                                         {
-                                            var dataresult = datacif.Single(s => s == numbernull);
+                                            var dataresult = datacif.FirstOrDefault(s => s == numbernull);
                                             if (dataresult != "")
                                                 datacif.Add(numbernull);
                                         }
@@ -501,8 +496,6 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                             IList<RefUser> users = null;
                             if (hasilcptype.Contains("005") || hasilcptype.Contains("006"))
                             {
-                                // Both 005 and 006 ids are gathered here, unlike the transit and
-                                // export sections, which gather only 005.
                                 List<long> tempcp = cptype.Where(x => x.CounterPart_Type.CounterPartType_Code == "005" || x.CounterPart_Type.CounterPartType_Code == "006").Select(x => x.Id).ToList();
                                 List<long> hasilempID = hasilcif.Where(x => tempcp.Contains(x.Counter_Part_Id)).Select(x => (long)x.Ref_Id).ToList();
                                 users = m_RefUserRepository.GetRefUserListByUserIdList(hasilempID);
@@ -535,8 +528,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         if (DetailAgentHP.Count > 0)
                         {
                             List<string> datacif = new List<string>();
-                            // Agents are keyed by sender CIF, the same as rangers.
-                            datacif = DetailAgentHP.GroupBy(x => x.CIFNumberFrom).Select(x => x.Key).ToList();
+                            datacif = DetailAgentHP.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             List<string> nullcif = DetailAgentHP.Where(x => x.MS_AccountTo_Id == null || x.CIFNumberTo == "").GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             if (datacif.Count > 0)
                             {
@@ -546,7 +538,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                                     {
                                         foreach (var numbernull in nullcif)
                                         {
-                                            var dataresult = datacif.Single(s => s == numbernull);
+                                            var dataresult = datacif.FirstOrDefault(s => s == numbernull);
                                             if (dataresult != "")
                                                 datacif.Add(numbernull);
                                         }
@@ -597,7 +589,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         if (DetilHPTT.Count > 0)
                         {
                             List<string> datacif = new List<string>();
-                            datacif = DetilHPTT.GroupBy(x => x.CIFNumberFrom).Select(x => x.Key).ToList();
+                            datacif = DetilHPTT.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             List<string> nullcif = DetilHPTT.Where(x => x.MS_AccountTo_Id == null || x.CIFNumberTo == "").GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             if (datacif.Count > 0)
                             {
@@ -607,7 +599,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                                     {
                                         foreach (var numbernull in nullcif)
                                         {
-                                            var dataresult = datacif.Single(s => s == numbernull);
+                                            var dataresult = datacif.FirstOrDefault(s => s == numbernull);
                                             if (dataresult != "")
                                                 datacif.Add(numbernull);
                                         }
