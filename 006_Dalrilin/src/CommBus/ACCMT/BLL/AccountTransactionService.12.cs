@@ -357,9 +357,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         cifNo = detailHO.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                         if (daftarbnho != null)
                         {
-                            // Receivers from both lists are combined, so a CIF that appears in
-                            // both is listed twice and Single below only sees the combined list.
-                            cifNo.AddRange(daftarbnho.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList());
+                            // Receivers from both lists are combined, each CIF listed once, and
+                            // Single below only sees the combined list.
+                            cifNo.AddRange(daftarbnho.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).Where(x => !cifNo.Contains(x)).ToList());
                         }
                         tempNulCif = detailHO.Where(x => x.MS_AccountTo_Id == null || x.CIFNumberTo == "").Select(x => x.CIFNumberTo).GroupBy(x => x).Select(x => x.Key).ToList();
                         if (cifNo.Count > 0)
@@ -427,9 +427,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         {
                             List<string> cifNo = new List<string>();
                             List<string> tempNulCif = new List<string>();
-                            // This keys on the sending CIF, unlike the other sections, which key
-                            // on the receiver.
-                            cifNo = DetailRangerBN.GroupBy(x => x.CIFNumberFrom).Select(x => x.Key).ToList();
+                            // This keys on the receiving CIF, like the other sections.
+                            cifNo = DetailRangerBN.GroupBy(x => x.CIFNumberTo).Select(x => x.Key).ToList();
                             tempNulCif = DetailRangerBN.Where(x => x.MS_AccountTo_Id == null || x.CIFNumberTo == "").Select(x => x.CIFNumberTo).GroupBy(x => x).Select(x => x.Key).ToList();
                             if (cifNo.Count > 0)
                             {
