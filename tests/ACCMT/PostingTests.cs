@@ -75,6 +75,25 @@ namespace Dalrilin.Tests.ACCMT
         }
 
         [Fact]
+        public void A_remittance_sale_books_both_legs_of_each_order()
+        {
+            using (var accmt = new Accmt())
+            {
+                var office = accmt.NewCif(Status_CP_Type.Office, "Kantor");
+                var customer = accmt.NewCif(Status_CP_Type.Customer, "Eko");
+                var officeHP = accmt.MasterAccount.GetMasterAccountForHutangPiutang(office, "USD", "000", 2);
+                var customerHP = accmt.MasterAccount.GetMasterAccountForHutangPiutang(customer, "USD", "000", 1);
+                string trx = "RM" + Kyc.NewId();
+                var order = new Pairing_Master_Account { ref_transno = trx, Account_Currency_From = customerHP, Mutation_Account_From = 500, Account_Currency_To = officeHP, Mutation_Account_To = -500 };
+
+                accmt.AccountTrans.Remitance_NewOrder_Sell(new List<Pairing_Master_Account> { order }, new List<Pairing_Master_Account> { order }, "Eko", trx, office.CounterPart.CP_Code);
+
+                Assert.Equal(new[] { customerHP.Id + ":500", officeHP.Id + ":-500" }, accmt.Context.Account_Transactions.Where(t => t.RefTrans_Code == trx).OrderBy(t => t.Id).ToList()
+                    .Select(t => t.MS_Account_Id + ":" + t.Mutation_Account.ToString("0")));
+            }
+        }
+
+        [Fact]
         public void The_EOD_recap_of_a_day_gives_the_currencies_recapped_that_day()
         {
             using (var accmt = new Accmt())

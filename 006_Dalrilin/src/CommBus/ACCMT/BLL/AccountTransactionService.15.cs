@@ -87,7 +87,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                     Trans_Index = newId.ToString(),
                     RefOfficeCode = kodeoffice
                 };
-                
+                m_ACCTransRepository.Create(AccountTransactionTT2);
             }
             unitOfWork.Commit();
         }
