@@ -333,6 +333,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                 Trans_Index = trxindex1.ToString(),
                 RefOfficeCode = kodeoffice,
             };
+            m_ACCTransRepository.Create(df3);
             // Everything created above is committed together.
             unitOfWork.Commit();
         }
