@@ -164,6 +164,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 				RefOfficeCode = kodeoffice
 			};
 
+			m_ACCTransRepository.Create(accHPTTFX);
+
 			unitOfWorks.Commit();
 		}
 		
