@@ -68,7 +68,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
             // The transaction-type recap is loaded once, before the office loop. Each office's
             // figures are then picked out by CifRegId, so the list must cover every CIF in
             // DaftarCifOffice.
-            IList<MyOfficeTransStockRekap> rekapotsnobn = SP_GetRekapTransTypeNoLocking(DaftarCifOffice.FirstOrDefault().Id, "001");
+            IList<MyOfficeTransStockRekap> rekapotsnobn = selectedcifregid.SelectMany(id => SP_GetRekapTransTypeNoLocking(id, "001")).ToList();
             foreach (long CifRegId in selectedcifregid)
             {
                 CIF_Register currentcif = DaftarCifOffice.Where(x => x.Id == CifRegId).FirstOrDefault();
