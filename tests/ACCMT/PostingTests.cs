@@ -75,6 +75,29 @@ namespace Dalrilin.Tests.ACCMT
         }
 
         [Fact]
+        public void An_office_bank_note_sale_moves_each_balance_once_on_receipt()
+        {
+            using (var accmt = new Accmt())
+            {
+                var seller = accmt.NewCif(Status_CP_Type.Office, "Kantor A");
+                var buyer = accmt.NewCif(Status_CP_Type.Office, "Kantor B");
+                var sellerUsd = accmt.MasterAccount.GetMasterAccountForBankNote(seller, "USD", "000", 2);
+                var buyerUsd = accmt.MasterAccount.GetMasterAccountForBankNote(buyer, "USD", "000", 2);
+                string trx = "OS" + Kyc.NewId();
+                var sale = new Pairing_Master_Account { Account_Currency_From = sellerUsd, Mutation_Account_From = -100, Account_Currency_To = buyerUsd, Mutation_Account_To = 100 };
+
+                accmt.AccountTrans.ReqTrans_OfficeSellBankNotes(new List<Pairing_Master_Account> { sale }, new List<Pairing_Master_Account>(), "Kantor A", "Kantor B", trx, seller.CounterPart.CP_Code);
+                accmt.AccountTrans.Trans_Sent_OfficeSellBankNotes(1, trx, new RecvAccList());
+                accmt.AccountTrans.Trans_Receive_OfficeSellBankNotes(1, trx, new RecvAccList(), "IDR");
+
+                Assert.Equal(new[] { "-100:4", "100:1" }, accmt.Context.Account_Transactions.Where(t => t.RefTrans_Code == trx).OrderBy(t => t.Id).ToList()
+                    .Select(t => t.Mutation_Account.ToString("0") + ":" + t.Status));
+                Assert.Equal(0, sellerUsd.System_Balance);
+                Assert.Equal(100, buyerUsd.System_Balance);
+            }
+        }
+
+        [Fact]
         public void A_remittance_sale_books_both_legs_of_each_order()
         {
             using (var accmt = new Accmt())

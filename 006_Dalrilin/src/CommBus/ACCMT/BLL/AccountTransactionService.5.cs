@@ -352,9 +352,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
             IUnitOfWork Uow = m_unitOfWorkFactory.Create();
 
-            // In the sell flow every row of the transaction is confirmed and posted to balances,
-            // hard-price rows included.
-            foreach (Account_Transaction iAccTrans in ilistAccTrans)
+            // In the sell flow only the rows still in ReceiveRequest are confirmed and posted to
+            // balances.
+            foreach (Account_Transaction iAccTrans in ilistAccTransExceptHP)
             {
                 if (iAccTrans != null)
                 {
