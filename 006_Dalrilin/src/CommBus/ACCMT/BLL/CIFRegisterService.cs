@@ -73,20 +73,16 @@ namespace Dalrilin.CommBus.ACCMT.BLL
             objDupplicateCIF = GetCIFRegByNo_CP(_CIFReg.CIF_Number, _CIFReg.Counter_Part_Id);
 
 
-            // If the number is already taken for this counterparty, the number is cleared and
-            // creation is retried by recursion. Each retry opens a new unit of work, and the retry
-            // runs the validation and number lookup again.
-            if (objDupplicateCIF != null)
+            // If the number is already taken for this counterparty, the following numbers are
+            // tried in turn until a free one is found.
+            while (objDupplicateCIF != null)
             {
-                _CIFReg.CIF_Number = null;
-                CreateCIFReg(_CIFReg, Kode_CP,CP_Type_Code);
+                _CIFReg.CIF_Number = (long.Parse(_CIFReg.CIF_Number) + 1).ToString().PadLeft(7, '0');
+                objDupplicateCIF = GetCIFRegByNo_CP(_CIFReg.CIF_Number, _CIFReg.Counter_Part_Id);
             }
-            else
-            {
-                
-                m_CIFRegRepository.Create(_CIFReg);
-                uow.Commit();
-            }
+
+            m_CIFRegRepository.Create(_CIFReg);
+            uow.Commit();
         }
 
         public void UpdateCIFReg(CIF_Register _CIFReg)
@@ -205,9 +201,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
 
 
-            // _refid.Value is read before the HasValue check below, so a null reference throws
-            // here. The check below never sees a null.
-            objCIFReg = m_CIFRegRepository.GetCIFRegByRefId(_refid.Value, CP.Id);
+            // The lookup by reference runs only when a reference is given.
+            objCIFReg = _refid.HasValue ? m_CIFRegRepository.GetCIFRegByRefId(_refid.Value, CP.Id) : null;
 
             if (objCIFReg == null)
             {
