@@ -56,6 +56,10 @@ namespace Dalrilin.Tests.ACCMT
                 Assert.Equal(new[] { "Counter part CIF number range is not valid.", "Counter part already exists." },
                     refused.ValidationErrors.Select(e => e.ErrorMessage));
 
+                // A range that starts inside another counterpart's range is refused too.
+                Assert.Equal("Counter part already exists.", Kyc.Refusal(() => accmt.CounterPart.CreateCounterPart(new Counter_Part
+                    { CP_Code = "D" + id, CP_Name = "Inside " + id, CP_CIF_ID_Start = start + 10, CP_CIF_ID_End = start + 20, Counter_Part_TypeId = type.Id })));
+
                 // Widening a range over the next counterpart's first number is refused on update.
                 counterPart.CP_CIF_ID_End = manual.CP_CIF_ID_Start;
                 Assert.Equal("Counter part CIF number range is not valid.", Kyc.Refusal(() => accmt.CounterPart.UpdateCounterPart(counterPart)));

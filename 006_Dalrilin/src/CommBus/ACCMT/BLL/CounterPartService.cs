@@ -187,12 +187,12 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
         #region Private Methods
         /// <summary>
-        /// A counterparty is unavailable if its name is already used or an existing range starts
-        /// inside the new one. Example: new 100..200 clashes with an existing 150..300.
+        /// A counterparty is unavailable if its name is already used or an existing range overlaps
+        /// the new one. Example: new 100..200 clashes with an existing 150..300.
         /// </summary>
         public bool IsCounterPartAvailable(Counter_Part objCounterPart)
         {
-            if(m_CPRepository.FindAll(w=> w.CP_Name == objCounterPart.CP_Name || (w.CP_CIF_ID_Start >= objCounterPart.CP_CIF_ID_Start && w.CP_CIF_ID_Start <= objCounterPart.CP_CIF_ID_End)).FirstOrDefault() != null)
+            if(m_CPRepository.FindAll(w=> w.CP_Name == objCounterPart.CP_Name || (w.CP_CIF_ID_Start <= objCounterPart.CP_CIF_ID_End && w.CP_CIF_ID_End >= objCounterPart.CP_CIF_ID_Start)).FirstOrDefault() != null)
             {
                 return false;
             }
@@ -201,12 +201,12 @@ namespace Dalrilin.CommBus.ACCMT.BLL
         }
 
         /// <summary>
-        /// Same start-inside-range test as creation, ignoring the record with the same Id; the name
+        /// Same range-overlap test as creation, ignoring the record with the same Id; the name
         /// is not compared.
         /// </summary>
         public bool IsValidRangeCounterPartUpdate(Counter_Part objCounterPart)
         {
-            var allRange = m_CPRepository.FindAll(w => w.CP_CIF_ID_Start >= objCounterPart.CP_CIF_ID_Start && w.CP_CIF_ID_Start <= objCounterPart.CP_CIF_ID_End).AsEnumerable();
+            var allRange = m_CPRepository.FindAll(w => w.CP_CIF_ID_Start <= objCounterPart.CP_CIF_ID_End && w.CP_CIF_ID_End >= objCounterPart.CP_CIF_ID_Start).AsEnumerable();
 
             if(allRange.FirstOrDefault(w=>w.Id != objCounterPart.Id) != null)
             {
