@@ -190,9 +190,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
             Account_Transaction acc3 = new Account_Transaction
             {
-                AccTrans_No = No.AccTrans_No,
+                AccTrans_No = No1.AccTrans_No,
                 MS_Account = ACCHP_To.Account_Currency_To,
-                RefTrans_Code = trxcode,
+                RefTrans_Code = trxcode2,
                 Mutation_Account = ACCHP_To.Mutation_Account_To,
                 Description = strDescription,
                 OfficeCode = kodeoffice,
