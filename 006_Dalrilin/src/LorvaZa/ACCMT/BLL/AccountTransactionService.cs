@@ -235,8 +235,11 @@ namespace Dalrilin.CommBus.ACCMT.BLL
             accTrans3.DtmCrt = tgl_Adjustment;
             accTrans4.DtmCrt = tgl_Adjustment;
             uofw = m_unitOfWorkFactory.Create();
-            m_ACCTransRepository.Update(accTrans1);
-            m_ACCTransRepository.Update(accTrans2);
+            if (accTypeFCY.AccType_Code == "001" || accTypeFCY.AccType_Code == "004")
+            {
+                m_ACCTransRepository.Update(accTrans1);
+                m_ACCTransRepository.Update(accTrans2);
+            }
             m_ACCTransRepository.Update(accTrans3);
             m_ACCTransRepository.Update(accTrans4);
             uofw.Commit();
@@ -333,9 +336,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                     RefOfficeCode = officeCodeFrom
                 };
             }
-            // The From leg is created whichever branch ran. With an unmatched type code it is the
-            // empty object made above.
-            m_ACCTransRepository.Create(accTrans1);
+            // The From leg is created only when one of the branches above built it.
+            if (accTypeFCY.AccType_Code == "001" || accTypeFCY.AccType_Code == "004" || accTypeFCY.AccType_Code == "003")
+                m_ACCTransRepository.Create(accTrans1);
 
             //KALO IDR (GL/SubGL)
             if (accTypeIDR.AccType_Code == "001")
@@ -405,8 +408,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                 };
             }
 
-            // Like the From leg, the To leg is created even when no branch matched.
-            m_ACCTransRepository.Create(accTrans2);
+            // Like the From leg, the To leg is created only when a branch matched.
+            if (accTypeIDR.AccType_Code == "001" || accTypeIDR.AccType_Code == "004" || accTypeIDR.AccType_Code == "003")
+                m_ACCTransRepository.Create(accTrans2);
 
 
             //Pos juga di HPFCY/IDR kalo HPAcc-nya ajah ada...
