@@ -116,8 +116,8 @@ namespace Dalrilin.CommBus.KYC.BLL
                 throw ExceptionHandling.HandleBusinessValidation(ValidateException);
             }
             // Only one representative per customer may hold the "CUST" job position. This is
-            // checked for every save, not only when the incoming record is itself "CUST".
-            if (IsCustHaveMainCustJob(custEmp.CustEmpId, _list.ToList()))
+            // checked only when the incoming record is itself "CUST".
+            if (custEmp.JobPosition == "CUST" && IsCustHaveMainCustJob(custEmp.CustEmpId, _list.ToList()))
             {
                 string errorMessage = "Pelaksana sudah ada dengan jabatan Customer ";
 

@@ -83,7 +83,7 @@ namespace Dalrilin.Tests.KYC
         }
 
         [Fact]
-        public void Employment_refuses_a_second_holder_of_an_ID_and_any_employee_after_the_customer_holder()
+        public void Employment_refuses_a_second_holder_of_an_ID_and_a_second_customer_holder()
         {
             using (var kyc = new Kyc())
             {
@@ -97,9 +97,10 @@ namespace Dalrilin.Tests.KYC
                 var sameId = new CustEmp { CustId = cust.CustId, Name = "Citra", IdTypeId = 1, IdNo = director.IdNo };
                 Assert.Equal("Pelaksana Citra sudah terdaftar dengan no ID " + director.IdNo + " ",
                     Kyc.Refusal(() => kyc.CustEmp.CreateCustEmp(sameId)));
-                var another = new CustEmp { CustId = cust.CustId, Name = "Dodi", IdTypeId = 1, IdNo = Kyc.NewId() };
+                var another = new CustEmp { CustId = cust.CustId, Name = "Dodi", IdTypeId = 1, IdNo = Kyc.NewId(), JobPosition = "CUST" };
                 Assert.Equal("Pelaksana sudah ada dengan jabatan Customer ",
                     Kyc.Refusal(() => kyc.CustEmp.CreateCustEmp(another)));
+                kyc.CustEmp.CreateCustEmp(new CustEmp { CustId = cust.CustId, Name = "Eka", IdTypeId = 1, IdNo = Kyc.NewId(), JobPosition = "DIR" });
 
                 holder.Phone_Home = "021555";
                 kyc.CustEmp.UpdateCustEmp(holder);
