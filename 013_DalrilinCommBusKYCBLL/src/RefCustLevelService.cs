@@ -63,11 +63,12 @@ namespace Dalrilin.CommBus.KYC.BLL
         }
 
         /// <summary>
-        /// Create commits the level as given, without calling ValidateRefCustLevelCreate, so
-        /// duplicate codes are not checked on this path.
+        /// Create calls ValidateRefCustLevelCreate first, so a duplicate code is rejected before
+        /// the level is committed.
         /// </summary>
         public void CreateRefCustLevel(RefCustLevel refCustLevel)
         {
+            ValidateRefCustLevelCreate(refCustLevel);
             var unit = m_unitOfWorkFactory.Create();
             m_refCustLevelRepository.Create(refCustLevel);
             unit.Commit();

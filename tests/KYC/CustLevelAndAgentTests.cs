@@ -10,7 +10,7 @@ namespace Dalrilin.Tests.KYC
     public class CustLevelAndAgentTests
     {
         [Fact]
-        public void Customer_levels_are_seeded_and_a_new_one_is_listed()
+        public void Customer_levels_are_seeded_and_a_new_code_is_listed_once()
         {
             using (var kyc = new Kyc())
             {
@@ -24,6 +24,8 @@ namespace Dalrilin.Tests.KYC
                 PagerModel page = kyc.RefCustLevel.GetRefCustLevelList(new PagerDataRequest { Keyword = code, PageIndex = 1, PageSize = 10 });
                 Assert.Equal(1, page.TotalRecords);
                 Assert.Equal("DIAMOND", kyc.RefCustLevel.GetRefCustLevelByCode(code).CustLevelName);
+                Assert.Equal("Customer level code " + code + " already exists.",
+                    Kyc.Refusal(() => kyc.RefCustLevel.CreateRefCustLevel(new RefCustLevel { CustLevelCode = code, CustLevelName = "DIAMOND 2" })));
             }
         }
 
