@@ -165,6 +165,31 @@ namespace Dalrilin.Tests.Valas
         }
 
         [Fact]
+        public void A_rate_change_starts_the_running_balance_from_the_first_line_that_carries_one()
+        {
+            long outstandingAgent = NewId(), receiptAgent = NewId();
+            Func<long, Trx_Overseas_D[], Trx_Overseas> trip = (agent, lines) => new Trx_Overseas { Req_OfficeId = 1, Req_OfficeCode = "HO",
+                Req_UserId = 1, Req_UserName = "user", Req_RoleId = 1, Req_RoleName = "role", Agent_Id = agent, Agent_Name = "Agent",
+                Country_Id = 2, Country_Code = "SG", TrxOverseasDetails = lines.ToList() };
+            var outstanding = new[] { Line(International_Trans_Code.Buy_Outstanding_USD_Payment, 10, 1, 0, 10),
+                Line(International_Trans_Code.Buy_Foreign_Bankotes_On_Account, 10, 2, 20, 30) };
+            var receipt = new[] { Line(International_Trans_Code.Pay_Off_From_Customer_Receipt, 1, 1, 0, 0),
+                Line(International_Trans_Code.Buy_Foreign_Bankotes_On_Account, 10, 2, 20, 50) };
+            using (var r = new ValasRequest())
+            {
+                r.Overseas.CreateNewTransOverseas(trip(outstandingAgent, outstanding));
+                r.Overseas.CreateNewTransOverseas(trip(receiptAgent, receipt));
+            }
+            using (var r = new ValasRequest())
+            {
+                // An outstanding line keeps its own balance; the next line goes on from it.
+                Assert.Equal(new[] { 10m, 40m }, r.Overseas.ChangeOverseasRate(outstanding[1].Id, 1, 3m).TrxOverseasDetails.Select(x => x.Balance));
+                // A receipt carries none, so the next line recovers its own: 50 - 20 + 30.
+                Assert.Equal(new[] { 0m, 60m }, r.Overseas.ChangeOverseasRate(receipt[1].Id, 1, 3m).TrxOverseasDetails.Select(x => x.Balance));
+            }
+        }
+
+        [Fact]
         public void A_bank_confirmation_gets_its_number_and_its_executions_are_found_by_it()
         {
             string bcNo, execNo;

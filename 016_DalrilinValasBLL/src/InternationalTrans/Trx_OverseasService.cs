@@ -47,6 +47,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
             // an empty code is returned.
             Trx_Overseas TodayTrx = m_TrxOverseasRepository.GetTodayOverseas_ByAgent(TrxOverseas.Agent_Id);
             string transcode = "";
+            List<Trx_Overseas_D> generated = new List<Trx_Overseas_D>();
 
             if (TodayTrx == null)
             {
@@ -66,6 +67,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                         {
                             // Only lines with a null or empty code get a new one; the returned
                             // code is that of the last such line.
+                            if (string.IsNullOrEmpty(det.Overseas_TransCode_No)) generated.Add(det);
                             if (det.Overseas_TransCode_No == null)
                             {
                                 det.Overseas_TransCode_No = m_TrxOverseasRepository.GetNewReqNumber_OverseasDetail();
@@ -104,7 +106,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                                 {
                                     foreach (Trx_Overseas_D det in TrxOverseas.TrxOverseasDetails)
                                     {
-                                        if (det.Overseas_TransCode_No == null)
+                                        if (det.Overseas_TransCode_No == null || generated.Contains(det))
                                         {
                                             det.Overseas_TransCode_No = m_TrxOverseasRepository.GetNewReqNumber_OverseasDetail();
                                             transcode = det.Overseas_TransCode_No;
@@ -126,7 +128,9 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                         }
                         catch
                         {
-                            CreateNewTransOverseas(TrxOverseas);
+                            foreach (Trx_Overseas_D det in generated)
+                                det.Overseas_TransCode_No = null;
+                            return CreateNewTransOverseas(TrxOverseas);
                         }
                     }
                 }
@@ -433,6 +437,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                 List<Trx_Overseas_D> dlist = NewHeader.TrxOverseasDetails.OrderBy(x => x.Id).ToList();
                 foreach(Trx_Overseas_D dt in dlist)
                 {
+                    bool seedsBalance = true;
                     // Only the chosen line gets the new rate, but every line of the header is
                     // recalculated and updated because the running balance flows through all of
                     // them.
@@ -472,6 +477,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                         // they are still written back below.
                         if(ov_code == International_Trans_Code.Pay_Off_From_Customer_Receipt || ov_code == International_Trans_Code.Pay_To_Travellers_Receipt)
                         {
+                            seedsBalance = false;
                         }
                         else if(ov_code == International_Trans_Code.Buy_Foreign_Bankotes | ov_code == International_Trans_Code.Sell_Foreign_Bankotes )
                         {
@@ -495,15 +501,16 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                             }
                             else if(dt.Balance != 0m && ov_code == International_Trans_Code.Buy_Outstanding_USD_Payment)
                             {
-                                // For this code the prior balance is recovered by adding QTY, the
-                                // opposite sign of the other QTY-based branches.
-                                NextBalance = loops ? NextBalance : dt.Balance + dt.QTY;
+                                // As in the other QTY-based branches, the prior balance is
+                                // recovered by subtracting QTY.
+                                NextBalance = loops ? NextBalance : dt.Balance - dt.QTY;
                                 NextBalance += dt.QTY;
                                 dt.Balance = NextBalance;
                             }
                             else
                             {
                                 dt.Balance = 0m;
+                                seedsBalance = false;
                             }
                         }
                         else
@@ -516,9 +523,9 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
 
                     
                     m_TrxOverseasDetailRepository.Update(dt);
-                    // Set only after the first line is processed, which switches every later line
+                    // Set once a line has seeded NextBalance, which switches every later line
                     // from recovering its own prior balance to chaining onto NextBalance.
-                    loops = true;
+                    loops = loops || seedsBalance;
                 }
 
                 
@@ -558,6 +565,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                 List<Trx_Overseas_D> dlist = NewHeader.TrxOverseasDetails.OrderBy(x => x.Id).ToList();
                 foreach (Trx_Overseas_D dt in dlist)
                 {
+                    bool seedsBalance = true;
                     if (DetailId == dt.Id)
                     {
                         // A zero argument means "keep the current value", so a caller can change
@@ -591,6 +599,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                     {
                         if (ov_code == International_Trans_Code.Pay_Off_From_Customer_Receipt || ov_code == International_Trans_Code.Pay_To_Travellers_Receipt)
                         {
+                            seedsBalance = false;
                         }
                         else if (ov_code == International_Trans_Code.Buy_Foreign_Bankotes | ov_code == International_Trans_Code.Sell_Foreign_Bankotes)
                         {
@@ -607,13 +616,14 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                             }
                             else if (dt.Balance != 0m && ov_code == International_Trans_Code.Buy_Outstanding_USD_Payment)
                             {
-                                NextBalance = loops ? NextBalance : dt.Balance + dt.QTY;
+                                NextBalance = loops ? NextBalance : dt.Balance - dt.QTY;
                                 NextBalance += dt.QTY;
                                 dt.Balance = NextBalance;
                             }
                             else
                             {
                                 dt.Balance = 0m;
+                                seedsBalance = false;
                             }
                         }
                         else
@@ -626,7 +636,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
 
 
                     m_TrxOverseasDetailRepository.Update(dt);
-                    loops = true;
+                    loops = loops || seedsBalance;
                 }
 
 
