@@ -88,6 +88,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                             // including the sell side, and there is no limit on the number of
                             // attempts.
                             CreateNewRequest(ref requestBuy, ref requestSell);
+                            return;
 
                         }
 
@@ -142,9 +143,9 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                         }
                         catch
                         {
-                            // A failed sell retry also reruns the whole method, so the buy side is
-                            // processed again.
-                            CreateNewRequest(ref requestBuy, ref requestSell);
+                            // A failed sell retry passes its exception on to the caller, leaving
+                            // the committed buy side as it is.
+                            throw;
 
                         }
 
