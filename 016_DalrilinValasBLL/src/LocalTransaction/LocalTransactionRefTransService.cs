@@ -171,7 +171,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             {
 
                 TrxBN_SentReceive sentrecv = BNSentRecvRepository.FindById(SentRecvId);
-                if (sentrecv != null && (sentrecv.SentRecv_Status.Status == 1 || trxLocal.TrxLocalHStatus.PrepValasStat == 0))
+                if (sentrecv != null && (sentrecv.SentRecv_Status.Status == 1 || trxLocal.TrxLocalHStatus.CheckValasStat == 0))
                 {
                     IUnitOfWork uow = m_unitOfWorkFactory.Create();
                     sentrecv.SentRecv_Status.Status = 2;
