@@ -118,9 +118,10 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                         {
                             // If the retry fails too, the whole dealing is run again from the top.
                             // That pass repeats the duplicate check on the timestamps and can
-                            // create the sell side as well, so the sell side may be handled in
-                            // both this call and the nested one.
+                            // create the sell side as well, so this call returns once the nested
+                            // one finishes.
                             CreateNewDealing(ref WeBuy, ref WeSell, HasBuyTrans, HasSellTrans, Shift, timeStamp_buy, timeStamp_sell);
+                            return;
                         }
                     }
 
@@ -176,7 +177,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                         }
                         catch
                         {
-                            CreateNewDealing(ref WeBuy, ref WeSell, HasBuyTrans, HasSellTrans, Shift, timeStamp_buy, timeStamp_sell);
+                            CreateNewDealing(ref WeBuy, ref WeSell, false, HasSellTrans, Shift, timeStamp_buy, timeStamp_sell);
+                            return;
                         }
                     }
                 }
