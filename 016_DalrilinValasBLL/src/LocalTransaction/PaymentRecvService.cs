@@ -223,7 +223,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             {
                 dataPaymentrec = dataPaymentrec.Where(x => x.PaymentSourceTypeNumber == typePaymentsrc).Where(x => x.RequestDate >= dateawal && x.RequestDate <= dateakhir).ToList();
             }
-            else
+            else if (dataPaymentrec != null)
             {
                 dataPaymentrec = dataPaymentrec.Where(x => x.RequestDate >= dateawal && x.RequestDate <= dateakhir).ToList();
             }
