@@ -61,8 +61,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             // the insert share one unit.
             IUnitOfWork uow = m_unitOfWorkFactory.Create();
 
-            // The code is numbered per Source; the retry path below numbers with a fixed source of
-            // 1 instead.
+            // The code is numbered per Source; the retry path below numbers from the same source.
             data_adjust.Adjustment_Code = mTransferBalanceReporsitory.GetNewReqNumber(data_adjust.Source);
 
             try
@@ -88,7 +87,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                         // Appends a random 0 to 99 suffix to the number, e.g. a number ending in
                         // 0042 plus 7 gives ...00427, so a second insert is less likely to
                         // collide.
-                        data_adjust.Adjustment_Code = mTransferBalanceReporsitory.GetNewReqNumber(1) + rand.ToString();
+                        data_adjust.Adjustment_Code = mTransferBalanceReporsitory.GetNewReqNumber(data_adjust.Source) + rand.ToString();
 
                         mTransferBalanceReporsitory.Create(data_adjust);
 
@@ -96,9 +95,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // If the retry also fails, the whole method recurses with no limit,
-                        // renumbering from Source each time.
-                        CreateNewAdjustment(data_adjust);
+                        // If the retry also fails, the failure is passed to the caller.
+                        throw;
                     }
                 }
 
