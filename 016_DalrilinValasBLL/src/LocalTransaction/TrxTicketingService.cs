@@ -42,7 +42,7 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             catch (System.Exception e)
             {
                 // Only an exception whose message equals "unique constraint violation"
-                // (case-insensitive) starts the retry; any other exception is swallowed here.
+                // (case-insensitive) starts the retry; any other exception is passed to the caller.
                 if (e.Message.ToLower() == "unique constraint violation")
                 {
                     try
@@ -58,10 +58,13 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // If the retry fails too, the whole method runs again with no limit on
-                        // depth.
-                        CreateTicketing(Data);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
+                }
+                else
+                {
+                    throw;
                 }
             }
 
