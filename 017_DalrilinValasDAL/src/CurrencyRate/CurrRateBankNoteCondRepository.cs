@@ -87,8 +87,8 @@ namespace Dalrilin.Valas.DAL.CurrencyRate
                                      CurrRateBankNoteCondId=h.currRateBankNoteCond.CurrRateBankNoteCondId,
                                      currcode= h.currRateBankNoteCond.CurrRate.CurrCode,
                                      basecurrcode= h.currRateBankNoteCond.CurrRate.BaseCurrCode,
-                                     DiscBuy= h.currRateBankNoteCond.DiscBuy.Value,
-                                     DiscSell= h.currRateBankNoteCond.DiscSell.Value,
+                                     DiscBuy= h.currRateBankNoteCond.DiscBuy ?? 0,
+                                     DiscSell= h.currRateBankNoteCond.DiscSell ?? 0,
                                      Desc= h.banknotecond.Desc
                                  })
                                  .ToList();
