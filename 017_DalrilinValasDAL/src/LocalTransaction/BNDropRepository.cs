@@ -222,6 +222,8 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
 
                         where (req_bn.Id == trxid ) || (req_bn_status.Trx_Status == 2 && req_bn_status.Open_By == userid)
 
+                        orderby (req_bn.Id == trxid ? 0 : 1)
+
                         select req_bn;
 
 
