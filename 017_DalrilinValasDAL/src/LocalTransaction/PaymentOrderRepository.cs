@@ -242,12 +242,12 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
             if (string.IsNullOrEmpty(PaymenNo))
             {
 
-                // Without a number and with a status other than open, pay_type is not applied. The
-                // result covers every payment type in the given offices.
+                // Without a number and with a status other than open, orders from any user are
+                // returned for the given payment types in the given offices.
                 if (status != statusOpen)
                 {
                     var data1 = from paymentdata in context.TrxPaymentOrderHs
-                                where paymentdata.TrxPaymentMethod == "TRANSFER" && paymentdata.PaymentStatus == status
+                                where paymentdata.TrxPaymentMethod == "TRANSFER" && pay_type.Contains(paymentdata.PaymentType) && paymentdata.PaymentStatus == status
                                 && OfficeCodes.Contains(paymentdata.OfficeCode)
                                 select paymentdata;
 
@@ -268,13 +268,14 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
             else
             {
 
-                // With a number and a status other than open, the office filter is not applied,
-                // only the substring match on the number.
+                // With a number and a status other than open, orders from any user in the given
+                // offices are matched by substring on the number.
                 if (status != statusOpen)
                 {
                     var data1 = from paymentdata in context.TrxPaymentOrderHs
                                 where paymentdata.TrxPaymentMethod == "TRANSFER" && pay_type.Contains(paymentdata.PaymentType) && paymentdata.PaymentStatus == status
                                 && paymentdata.TrxPaymentOrderNo.Contains(PaymenNo)
+                                && OfficeCodes.Contains(paymentdata.OfficeCode)
                                 select paymentdata;
 
                     data = data1.ToList();
