@@ -332,12 +332,13 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
             {
                 if (status != openstatus)
                 {
-                    // This branch has no office filter, unlike the other three.
+                    // This branch filters by office, like the other three.
                     var qry = context.TrxPaymentReceiveHs.Where(
                        paymentdata => paymentdata.TrxPaymentMethod == Type_PaymentMethod.TRANSFER
                        && pay_type.Contains(paymentdata.PaymentType)
                        && paymentdata.PaymentStatus == status
-                       && paymentdata.TrxPaymentReceiveNo.Contains(PaymenNo));
+                       && paymentdata.TrxPaymentReceiveNo.Contains(PaymenNo)
+                       && OfficeCodes.Contains(paymentdata.OfficeCode));
                     ListResult = qry.ToList();
                 }
                 else
