@@ -27,12 +27,11 @@ namespace Dalrilin.Valas.DAL.LocalTransaction
             dtsampai = dtsampai.AddDays(1);
 
             // Filtering by code and source applies only when both are given. A null code is not
-            // "", so null with a nonzero source reaches Contains(null), which the provider may
-            // treat as no match.
+            // "", so null with a nonzero source filters by source alone.
             if (code_adjustment != "" && source != 0)
             {
                 config = this.context.TransferBalancePostings.Where(req_bn => req_bn.DtmCrt >= dtdari && req_bn.DtmCrt <= dtsampai
-                                                        && req_bn.Adjustment_Code.Contains(code_adjustment)
+                                                        && (code_adjustment == null || req_bn.Adjustment_Code.Contains(code_adjustment))
                                                         && (req_bn.Source == source)).ToList();
             }
             else
