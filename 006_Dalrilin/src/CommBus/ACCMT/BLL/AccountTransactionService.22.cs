@@ -70,11 +70,9 @@ namespace Dalrilin.CommBus.ACCMT.BLL
 
             }
 
-            // Head-office mutations are read only once, for the first CIF. Each currency lookup
-            // below filters them again by CifRegId.
-            IList<MyOfficeTransStockRekap> mutationBNInformalHO = DaftarCifOffice != null && DaftarCifOffice.Count > 0
-                ? SP_GetRekapTransTypeNoLocking(DaftarCifOffice.FirstOrDefault().Id, "001")
-                : new List<MyOfficeTransStockRekap>();
+            // Head-office mutations are read once for every CIF. Each currency lookup below
+            // filters them again by CifRegId.
+            IList<MyOfficeTransStockRekap> mutationBNInformalHO = CifRegIds.SelectMany(id => SP_GetRekapTransTypeNoLocking(id, "001")).ToList();
 
             foreach(long CifRegId in  CifRegIds)
             {
