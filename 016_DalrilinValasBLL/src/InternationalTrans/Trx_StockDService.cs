@@ -104,8 +104,8 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                     }
                     catch
                     {
-                        // Retries recursively with the same data until some attempt succeeds.
-                        InsertWithData(data);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
