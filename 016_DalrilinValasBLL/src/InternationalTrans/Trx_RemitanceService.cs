@@ -87,10 +87,8 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                     }
                     catch
                     {
-                        // If the retry fails too, the whole create runs again from the start, with
-                        // a new number, date and status. There is no limit on how many times this
-                        // can happen.
-                        CreateNewTransRemitanceWithData(TrxRemitance);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
@@ -109,8 +107,7 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
         }
 
         /// <summary>
-        /// This does the same as CreateNewTransRemitance but returns the stored entity. Both create
-        /// paths retry through this method.
+        /// This does the same as CreateNewTransRemitance but returns the stored entity.
         /// </summary>
         public Trx_Remitance CreateNewTransRemitanceWithData(Trx_Remitance TrxRemitance)
         {
@@ -158,9 +155,8 @@ namespace Dalrilin.Valas.BLL.InternationalTrans
                     }
                     catch
                     {
-                        // This recurses on failure with no depth limit, and its returned value is
-                        // ignored here.
-                        CreateNewTransRemitanceWithData(TrxRemitance);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
