@@ -88,9 +88,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // A second failure calls CreateFee again with no depth limit; its return
-                        // value is discarded.
-                        CreateFee(data);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
