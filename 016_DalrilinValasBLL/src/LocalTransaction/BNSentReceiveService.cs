@@ -99,11 +99,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // If the retry also fails, for any reason, the method calls itself with
-                        // the same data and date. There is no attempt limit, so repeated failures
-                        // keep recursing. Each recursive call runs its own Id check and may throw
-                        // before the outer check is reached.
-                        CreateNewSentBankNotes(Data_Sent, ref_type, shift_type, dtreq);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
@@ -160,9 +157,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // Same unbounded self-retry as the send path. A persistent failure
-                        // recurses again and again.
-                        CreateNewReceiveBankNotes(Data_Receive, ref_type, shift_type, dtreq);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
@@ -215,8 +211,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                     }
                     catch
                     {
-                        // Same unbounded self-retry as the other create methods.
-                        CreateNewReceiveBankNotesWithStatus(Data_Receive, ref_type, shift_type, dtreq);
+                        // If the retry fails too, the error is passed to the caller.
+                        throw;
                     }
                 }
             }
