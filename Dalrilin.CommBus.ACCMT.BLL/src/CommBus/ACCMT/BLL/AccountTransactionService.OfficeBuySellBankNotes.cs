@@ -411,7 +411,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
         {
             IList<Account_Transaction> ilistAccTrans = m_ACCTransRepository.GetAccTransactionsByTranCode(trxcode);
 
-            IList<Account_Transaction> ilistAccTransExceptHP = ilistAccTrans.Where(x => x.Status == 2).ToList();
+            IList<Account_Transaction> ilistAccTransExceptHP = ilistAccTrans.Where(x => x.Status == (int)Common_Struct.RecordStatusACCMT.ReceiveRequest).ToList();
 
             //HP Account
             Account_Type ACCTypeHP = m_AccountTypeTypeRepository.GetAccTypeByCode("003");
