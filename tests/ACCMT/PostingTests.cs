@@ -4,6 +4,7 @@ using System.Linq;
 using Dalrilin.CommBus.ACCMT.DAL;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.DAL.DBContext;
+using Dalrilin.DomainModel.Organization;
 using Dalrilin.Tests.KYC;
 using Xunit;
 
@@ -94,6 +95,69 @@ namespace Dalrilin.Tests.ACCMT
                     .Select(t => t.Mutation_Account.ToString("0") + ":" + t.Status));
                 Assert.Equal(0, sellerUsd.System_Balance);
                 Assert.Equal(100, buyerUsd.System_Balance);
+            }
+        }
+
+        [Fact]
+        public void A_sent_bank_note_loan_moves_each_system_sub_account_as_its_master_account()
+        {
+            using (var accmt = new Accmt())
+            {
+                var office = accmt.NewCif(Status_CP_Type.Office, "Kantor A");
+                var other = accmt.NewCif(Status_CP_Type.Office, "Kantor B");
+                var customer = accmt.NewCif(Status_CP_Type.Customer, "Fajar");
+                var officeUsd = accmt.MasterAccount.GetMasterAccountForBankNote(office, "USD", "000", 2);
+                var otherUsd = accmt.MasterAccount.GetMasterAccountForBankNote(other, "USD", "000", 2);
+                var customerUsd = accmt.MasterAccount.GetMasterAccountForBankNote(customer, "USD", "000", 1);
+                var loan = new Pairing_Master_Account { Account_Currency_From = accmt.MasterAccount.GetMasterAccountForHutangPiutang(office, "IDR", "000", 2), Mutation_Account_From = 1500000,
+                    Account_Currency_To = accmt.MasterAccount.GetMasterAccountForHutangPiutang(customer, "IDR", "000", 1), Mutation_Account_To = -1500000 };
+                Func<Master_Account, string> balances = account => account.System_Balance.ToString("0") + "/"
+                    + accmt.Context.SubAccount_Types.Single(s => s.Master_Account_Id == account.Id && s.SubAccType_Code == "000").Balance.ToString("0");
+
+                accmt.AccountTrans.Trans_ReqLoanBankNotes(new Pairing_Master_Account { Account_Currency_From = officeUsd, Mutation_Account_From = -100, Account_Currency_To = customerUsd, Mutation_Account_To = 100 },
+                    loan, "LC" + Kyc.NewId(), true, true, office.CounterPart.CP_Code, false, 1);
+                Assert.Equal(new[] { "-100/-100", "100/100" }, new[] { balances(officeUsd), balances(customerUsd) });
+
+                accmt.AccountTrans.Trans_ReqLoanBankNotes(new Pairing_Master_Account { Account_Currency_From = otherUsd, Mutation_Account_From = 50, Account_Currency_To = officeUsd, Mutation_Account_To = -50 },
+                    null, "LO" + Kyc.NewId(), true, false, office.CounterPart.CP_Code, false, 1);
+                Assert.Equal(new[] { "-150/-150", "50/50" }, new[] { balances(officeUsd), balances(otherUsd) });
+            }
+        }
+
+        [Fact]
+        public void A_petty_cash_posting_is_saved_and_one_that_cannot_be_saved_is_reported()
+        {
+            using (var accmt = new Accmt())
+            {
+                var office = accmt.NewCif(Status_CP_Type.Office, "Kantor");
+                var cash = accmt.MasterAccount.GetMasterAccountForBankNote(office, "IDR", "000", 2);
+                string trx = "PC" + Kyc.NewId(), code = office.CounterPart.CP_Code;
+
+                accmt.AccountTrans.Trans_PettyCash(cash, 25000, "IDR", "Kantor", trx, 1, "001", "Bank Notes", null, code, code);
+                Assert.Equal(25000, accmt.Context.Account_Transactions.Single(t => t.RefTrans_Code == trx).Mutation_Account);
+                // The reference office takes a code of at most 8 characters, not an office name.
+                Assert.ThrowsAny<System.Exception>(() => accmt.AccountTrans.Trans_PettyCash(cash, 5000, "IDR", "Kantor", trx, 1, "001", "Bank Notes", null, code, "Kantor Pusat Jakarta"));
+            }
+        }
+
+        [Fact]
+        public void The_in_transit_report_names_a_carrier_user_who_receives_a_branchs_notes()
+        {
+            using (var accmt = new Accmt())
+            {
+                if (accmt.CounterPartType.GetCounterPartTypeByCode(Status_CP_Type.UserCarrier) == null)
+                    accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.UserCarrier, CP_Type_Name = "Carrier" });
+                long refOfficeId = DateTime.Now.Ticks;
+                var branch = new RefOffice { RefOfficeId = refOfficeId, OfficeCode = "B" + refOfficeId % 100000 };
+                var office = accmt.NewCif(Status_CP_Type.Office, "Kantor", refOfficeId);
+                var carrier = accmt.NewCif(Status_CP_Type.UserCarrier, "Kurir", 1);   // the seed's user1
+                var officeUsd = accmt.MasterAccount.GetMasterAccountForBankNote(office, "USD", "000", 2);
+                accmt.Context.Account_Transactions.Add(new Account_Transaction { RefTrans_Code = "OT" + Kyc.NewId(), AccTrans_No = 1, MS_Account = officeUsd, Mutation_Account = -100, Status = 2,
+                    Trans_TypeCode = "004", MS_AccountTo_Id = accmt.MasterAccount.GetMasterAccountForBankNote(carrier, "USD", "000", 2).Id, CIFNumberFrom = office.CIF_Number, CIFNumberTo = carrier.CIF_Number });
+                accmt.Context.SaveChanges();
+
+                var row = accmt.AccountTrans.GetDetailOTWStockOfficeBN_v2("USD", "IDR", branch, new RefOffice { RefOfficeId = refOfficeId + 1, OfficeCode = "HO" }).Single();
+                Assert.Equal("Sample Employee -100", row.Nama + " " + row.Balance.ToString("0"));
             }
         }
 

@@ -131,7 +131,9 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                 }
                 else if (value.Contains('.'))
                 {
-                    new_value = value.Replace('.', ',');
+                    // Only dots, yet not one decimal point: they are thousands separators, so
+                    // "1.000.000" becomes "1000000".
+                    new_value = value.Replace(".", "");
                 }
 
                 decimal.TryParse(new_value, style, CultureInfo.InvariantCulture, out result);

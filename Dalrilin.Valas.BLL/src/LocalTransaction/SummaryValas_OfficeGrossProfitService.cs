@@ -205,12 +205,6 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             {
                 PosisiIDRToday = RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault() != null ? RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault().Amount : decimal.Zero;
             }
-            if (RekapSelisih.Count > 0)
-            {
-                // From here on, NetRateSelisih holds the plain sum of today's difference amounts
-                // over all currencies, with no rate applied.
-                NetRateSelisih = RekapSelisih.Where(x => x.TglSelisih == formattgltoday).Sum(x => x.Amount);
-            }
 
             GrossProfitToday = new GrossProfitDetail
             {
@@ -313,7 +307,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                         {
                             foreach (var icurrcode in CurrRates)
                             {
-                                SaldoEOD = eod_rekapValasByr.Where(x => x.Curr_Code == icurrcode && x.Office_Code == kodeoffice).Sum(x => x.REKAP);
+                                SaldoEOD = eod_rekapValasByr.Where(x => x.Curr_Code == icurrcode && x.Office_Code == kodeoffice
+                                    && x.FormatDate_Rekap != x.FormatDate_LastRekap && x.FormatDate_Rekap == formattglsummary).Sum(x => x.REKAP);
 
                                 HistCurrRate tmpcurr2 = null;
                                 var tmpsumcurrs = SummaryCurrRates != null ? (SummaryCurrRates.Count > 0 ? SummaryCurrRates.Where(x => x.FormatSummaryDate == formattglsummary).FirstOrDefault() : null) : null;
@@ -548,8 +543,8 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
                 }
                 if (RekapSelisih.Count > 0)
                 {
-                    // As in the range report, the plain sum of today's difference amounts replaces
-                    // the rate-converted sum before it is stored.
+                    // The plain sum of today's difference amounts replaces the rate-converted sum.
+                    // Neither is put on the row below.
                     NetRateSelisih = RekapSelisih.Where(x => x.TglSelisih == formattgltoday).Sum(x => x.Amount);
                 }
 
@@ -816,10 +811,6 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             {
                 PosisiIDRToday = RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault() != null ? RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault().Amount : decimal.Zero;
             }
-            if (RekapSelisih.Count > 0)
-            {
-                NetRateSelisih = RekapSelisih.Where(x => x.TglSelisih == formattgltoday).Sum(x => x.Amount);
-            }
 
             GrossProfitDetail GrossProfitToday = new GrossProfitDetail
             {
@@ -905,12 +896,6 @@ namespace Dalrilin.Valas.BLL.LocalTransaction
             if (RekapsIDR.Count > 0)
             {
                 PosisiIDRToday = RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault() != null ? RekapsIDR.Where(x => x.TglRekap == formattgltoday).FirstOrDefault().Amount : decimal.Zero;
-            }
-            if (RekapSelisih.Count > 0)
-            {
-                // The plain sum of the date's difference amounts replaces the rate-converted sum
-                // before it is stored.
-                NetRateSelisih = RekapSelisih.Where(x => x.TglSelisih == formattgltoday).Sum(x => x.Amount);
             }
 
             GrossProfitDetail GrossProfitToday = new GrossProfitDetail

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dalrilin.CommBus.ACCMT.DAL;
 using Dalrilin.CommBus.ACCMT.DomainModel;
 using Dalrilin.Valas.DomainModel;
 using Dalrilin.Valas.DomainModel.CurrencyRate;
@@ -98,8 +99,37 @@ namespace Dalrilin.Tests.Valas.Local
                 var diff = new List<SelisihData> { new SelisihData { TglSelisih = "20240305", Curr_Code = curr, Amount = 7 } };
 
                 var today = valas.OfficeGrossProfit.GetTodayGrossProfit(new DateTime(2024, 3, 5), stock, office, idr, diff);
-                Assert.Equal(new decimal[] { 1510000, 1000000, 2510000, 2510000, 7 }, new[] { today.StockValas, today.PosisiIDR, today.Total, today.Selisih, today.RekapSelisih });
+                Assert.Equal(new decimal[] { 1510000, 1000000, 2510000, 2510000, 7, 105700 },
+                    new[] { today.StockValas, today.PosisiIDR, today.Total, today.Selisih, today.RekapSelisih, today.RekapSelisihNCalculate });
                 Assert.Equal(0, valas.OfficeGrossProfit.GetTodayGrossProfit(new DateTime(2024, 3, 1), stock, office, idr, diff).Selisih);   // first of the month
+            }
+        }
+
+        [Fact]
+        public void A_stored_day_of_the_gross_profit_range_values_its_EOD_stock_at_that_days_rate()
+        {
+            using (var valas = new LocalValas())
+            using (var accmt = new ACCMTContext())
+            {
+                string curr = "Q" + LocalValas.NewCode(3), office = LocalValas.NewCode(6);
+                DateTime day = NewDay();
+                string ymd = day.ToString("yyyyMMdd"), next = day.AddDays(1).ToString("yyyyMMdd");
+                var header = new HistCurrRateUpdH { HistCreatedDtm = day, HistCurrRates = new List<HistCurrRate>
+                    { new HistCurrRate { CurrCode = curr, BaseCurrCode = "IDR", BankNoteBuy = 90, BankNoteSell = 110, LastUpdDtm = day } } };
+                valas.Context.HistCurrRateUpdHs.Add(header);
+                valas.Context.SaveChanges();
+                valas.Context.SummaryCurrRates.Add(new SummaryCurrRate { SummaryDate = day, FormatSummaryDate = ymd, HistUpd_Id = header.HistCurrRateUpdHId });
+                valas.Context.SummaryValas_OfficeGrossProfits.Add(new SummaryValas_OfficeGrossProfit { OfficeCode = office, SummaryDate = day, DtmCrt = day });
+                valas.Context.SaveChanges();
+                // The day's own recap, and a recap over two days that starts on it.
+                Func<string, decimal, EOD_RekapValas> recap = (last, count) => new EOD_RekapValas { CIF_Number = "1", Curr_Code = curr, Office_Code = office,
+                    FormatDate_Rekap = ymd, FormatDate_LastRekap = last, REKAP = count, LAST_REKAP = count, DtmCrt = day, DtmUpd = day };
+                accmt.EODRekapValas.Add(recap(ymd, 10));
+                accmt.EODRekapValas.Add(recap(next, 5));
+                accmt.SaveChanges();
+
+                var report = valas.OfficeGrossProfit.GetReport_GrossProfit(new List<StockOffice_ByStatement>(), day, day, office, new List<RekapData>(), new List<SelisihData>());
+                Assert.Equal(1000, report.Single().StockValas);   // 5 from each pass, at the mid rate 100
             }
         }
     }

@@ -96,7 +96,7 @@ namespace Dalrilin.Tests.Valas.Local
                 Assert.Equal(100, valas.Kuota.FindByRefId(buy.TrxLocalHId).QTY);
 
                 valas.AM.GeneralSettings.Add(new GeneralSetting { GsCode = office + "_IDRUSD_LOCK", GsValue = "1000,50" });
-                valas.AM.GeneralSettings.Add(new GeneralSetting { GsCode = office + "_IDRJPY_LOCK", GsValue = "1000000" });
+                valas.AM.GeneralSettings.Add(new GeneralSetting { GsCode = office + "_IDRJPY_LOCK", GsValue = "1.000.000" });
                 valas.AM.SaveChanges();
                 long officeId = DateTime.Now.Ticks;
                 valas.LockingLimit.UsingLockLimit(DateTime.Today, new Dictionary<string, decimal> { { "USD", 300 }, { "JPY", 50000 } }, buy.TrxLocalHId, office, officeId);

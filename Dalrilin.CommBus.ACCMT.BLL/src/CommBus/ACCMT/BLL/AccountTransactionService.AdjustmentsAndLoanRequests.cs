@@ -142,8 +142,8 @@ namespace Dalrilin.CommBus.ACCMT.BLL
             {
                 description = string.Format(Common_Acc_Trans.Office_PettyCash_Desc, AccTypeName + " - " + SubAcc.Name, ofcname, currcode);
             }
-            // A SystemException thrown while creating or committing is rolled back here and is not
-            // passed on to the caller. The booking number obtained above is not undone.
+            // A SystemException thrown while creating or committing is rolled back here and passed
+            // on to the caller. The booking number obtained above is not undone.
             try
             {
 
@@ -189,6 +189,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
             {
 
                 _uow.Rollback();
+                throw;
             }
             #endregion
         }
@@ -550,14 +551,14 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                     // Sub-account credit mirrors the master credit. It happens only when has_sent
                     // is true.
                     SubAccount_Type SubAcc_BankNotes = m_SubAccTypeRepository.GetSystemSubAccType(BankNotesMsAcc.Account_Currency_To.Id);
-                    SubAcc_BankNotes.Balance = (SubAcc_BankNotes.Balance + BankNotesMsAcc.Mutation_Account_From);
+                    SubAcc_BankNotes.Balance = (SubAcc_BankNotes.Balance + BankNotesMsAcc.Mutation_Account_To);
                     m_SubAccTypeRepository.Update(SubAcc_BankNotes);
 
                 }
                 else
                 {
                     SubAccount_Type SubAcc_BankNotes = m_SubAccTypeRepository.GetSystemSubAccType(BankNotesMsAcc.Account_Currency_From.Id);
-                    SubAcc_BankNotes.Balance = (SubAcc_BankNotes.Balance + BankNotesMsAcc.Mutation_Account_To);
+                    SubAcc_BankNotes.Balance = (SubAcc_BankNotes.Balance + BankNotesMsAcc.Mutation_Account_From);
                     m_SubAccTypeRepository.Update(SubAcc_BankNotes);
                 }
 

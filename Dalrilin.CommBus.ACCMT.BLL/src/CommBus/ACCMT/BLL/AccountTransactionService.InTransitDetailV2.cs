@@ -133,9 +133,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         }
                         if (counterpartgroup.Contains("005") || counterpartgroup.Contains("006"))
                         {
-                            // Only type "005" ids are passed to the user lookup here, even though
-                            // the guard also admits "006".
-                            List<long> tempcp = counterpart.Where(x => x.CounterPart_Type.CounterPartType_Code == "005").Select(x => x.Id).ToList();
+                            List<long> tempcp = counterpart.Where(x => x.CounterPart_Type.CounterPartType_Code == "005" || x.CounterPart_Type.CounterPartType_Code == "006").Select(x => x.Id).ToList();
                             List<long> RefUserList = cifreg.Where(x => tempcp.Contains(x.Counter_Part_Id)).Select(x => x.Ref_Id.Value).ToList();
                             userlist = m_RefUserRepository.GetRefUserListByUserIdList(RefUserList);
                         }
@@ -258,7 +256,7 @@ namespace Dalrilin.CommBus.ACCMT.BLL
                         }
                         if (counterpartgroup.Contains("005") || counterpartgroup.Contains("006"))
                         {
-                            List<long> tempcp = counterpart.Where(x => x.CounterPart_Type.CounterPartType_Code == "005").Select(x => x.Id).ToList();
+                            List<long> tempcp = counterpart.Where(x => x.CounterPart_Type.CounterPartType_Code == "005" || x.CounterPart_Type.CounterPartType_Code == "006").Select(x => x.Id).ToList();
                             List<long> RefUserList = cifreg.Where(x => tempcp.Contains(x.Counter_Part_Id)).Select(x => x.Ref_Id.Value).ToList();
                             userlist = m_RefUserRepository.GetRefUserListByUserIdList(RefUserList);
                         }
