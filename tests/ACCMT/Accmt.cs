@@ -64,7 +64,7 @@ namespace Dalrilin.Tests.ACCMT
             new CounterPartRepository(Context), new RefUserRepository(am), new CustRepository(kyc), new CustAgentRepository(kyc),
             new Trx_RemitanceExecution_Repository(valas), new Trx_RemitanceD_Repository(valas));
 
-        /// <summary>The account types 001, 003, 004 and counterpart types 001 (HO), 002 (office), 003 (customer).</summary>
+        /// <summary>The account types 001, 003, 004 and counterpart types 001 (HO), 002 (office), 003 (customer), 006 (carrier user).</summary>
         public static void Types()
         {
             var created = types.Value;
@@ -80,6 +80,7 @@ namespace Dalrilin.Tests.ACCMT
                 accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.HO, CP_Type_Name = "HO" });
                 accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.Office, CP_Type_Name = "Office" });
                 accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.Customer, CP_Type_Name = "Customer" });
+                accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.UserCarrier, CP_Type_Name = "Carrier" });
             }
             return true;
         }

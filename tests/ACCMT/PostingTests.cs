@@ -145,8 +145,6 @@ namespace Dalrilin.Tests.ACCMT
         {
             using (var accmt = new Accmt())
             {
-                if (accmt.CounterPartType.GetCounterPartTypeByCode(Status_CP_Type.UserCarrier) == null)
-                    accmt.CounterPartType.CreateCounterPartType(new Counter_Part_Type { CounterPartType_Code = Status_CP_Type.UserCarrier, CP_Type_Name = "Carrier" });
                 long refOfficeId = DateTime.Now.Ticks;
                 var branch = new RefOffice { RefOfficeId = refOfficeId, OfficeCode = "B" + refOfficeId % 100000 };
                 var office = accmt.NewCif(Status_CP_Type.Office, "Kantor", refOfficeId);
